@@ -45,7 +45,7 @@ namespace WelteVan
                 var existe = Application.OpenForms.OfType<Form>().Where(pre => pre.Name == "Weltevan").SingleOrDefault();
                 if (existe != null)
                 {
-                    ElneTix edit = Application.OpenForms["Weltevan"] as ElneTix;
+                    SuAdministrador edit = Application.OpenForms["Weltevan"] as SuAdministrador;
                     if (edit != null)
                     {
                         edit.Focus();
@@ -54,7 +54,7 @@ namespace WelteVan
                 }
                 else
                 {
-                    var ABO = new ElneTix();
+                    var ABO = new SuAdministrador();
                     ABO.Show();
                 }
             }

@@ -35,8 +35,8 @@ namespace WelteVan
                 connection.Open();
 
 
-                string username = "admin_demo";
-                string password = "PASSWORD_PLACEHOLDER";
+                string username = Program.userLogin;
+                string password = Program.passLogin;
 
                 Program.username = username;
                 Program.password = password;
@@ -59,6 +59,7 @@ namespace WelteVan
                         if (password == fila["pass"].ToString())
                         {
                             Program.user_id = fila["id"].ToString();
+                            Program.admin_estate_id = fila["admin_estate_id"].ToString();
                             Program.group = fila["user_group_id"].ToString();
                             if (Program.group == "11")
                             {

@@ -219,7 +219,7 @@ namespace WelteVan
         private void dame_software ()
         {
 
-            var client = new RestClient("https://portal.example/net/ImportData/GetSoftwareUser");
+            var client = new RestClient(Settings.Default.UrlPortal + "/net/ImportData/GetSoftwareUser");
 
             var request = new RestRequest("resource/{id}", Method.POST);
 
@@ -365,7 +365,7 @@ namespace WelteVan
             
             // The chosen product and folder are saved synchronously on the UI thread before any
             // task is queued. The queue below is built whatever the server answers.
-            var client = new RestClient("https://portal.example/net/ImportData/PutSoftwareUser");
+            var client = new RestClient(Settings.Default.UrlPortal + "/net/ImportData/PutSoftwareUser");
 
             var request = new RestRequest("resource/{id}", Method.POST);
 
@@ -932,11 +932,11 @@ namespace WelteVan
             {
                 if (Program.import == "comunidades")
                 {
-                    SuAdministrador.geckoWebBrowser1.Navigate("https://portal.example/communities/Import/select_community_gesfin");
+                    SuAdministrador.geckoWebBrowser1.Navigate(Settings.Default.UrlPortal + "/communities/Import/select_community_gesfin");
                 }
                 if (Program.import == "proveedores")
                 {
-                    SuAdministrador.geckoWebBrowser1.Navigate("https://portal.example/communities/Import/import_providers_gesfin");
+                    SuAdministrador.geckoWebBrowser1.Navigate(Settings.Default.UrlPortal + "/communities/Import/import_providers_gesfin");
                 }
             }
 
@@ -944,12 +944,12 @@ namespace WelteVan
             {
                 if (Program.import == "comunidades")
                 {
-                    SuAdministrador.geckoWebBrowser1.Navigate("https://portal.example/communities/Import/select_community_netfin");
+                    SuAdministrador.geckoWebBrowser1.Navigate(Settings.Default.UrlPortal + "/communities/Import/select_community_netfin");
                 }
 
                  if (Program.import == "proveedores")
                 {
-                  SuAdministrador.geckoWebBrowser1.Navigate("https://portal.example/communities/Import/import_providers_netfin");
+                  SuAdministrador.geckoWebBrowser1.Navigate(Settings.Default.UrlPortal + "/communities/Import/import_providers_netfin");
                 }
             }
 
@@ -958,11 +958,11 @@ namespace WelteVan
             {
                 if (Program.import == "comunidades")
                 {
-                    SuAdministrador.geckoWebBrowser1.Navigate("https://portal.example/communities/Import/select_community_fincasplus");
+                    SuAdministrador.geckoWebBrowser1.Navigate(Settings.Default.UrlPortal + "/communities/Import/select_community_fincasplus");
                 }
                 if (Program.import == "proveedores")
                 {
-                    SuAdministrador.geckoWebBrowser1.Navigate("https://portal.example/communities/Import/import_providers_fincasplus");
+                    SuAdministrador.geckoWebBrowser1.Navigate(Settings.Default.UrlPortal + "/communities/Import/import_providers_fincasplus");
                 }
             }
 
@@ -970,12 +970,12 @@ namespace WelteVan
             {
                 if (Program.import == "comunidades")
                 {
-                    SuAdministrador.geckoWebBrowser1.Navigate("https://portal.example/communities/Import/select_community_aplifisa");
+                    SuAdministrador.geckoWebBrowser1.Navigate(Settings.Default.UrlPortal + "/communities/Import/select_community_aplifisa");
                 }
 
                 if (Program.import == "proveedores")
                 {
-                    SuAdministrador.geckoWebBrowser1.Navigate("https://portal.example/communities/Import/import_providers_aplifisa");
+                    SuAdministrador.geckoWebBrowser1.Navigate(Settings.Default.UrlPortal + "/communities/Import/import_providers_aplifisa");
                 }
             }
 
@@ -983,11 +983,11 @@ namespace WelteVan
             {
                 if (Program.import == "comunidades")
                 {
-                    SuAdministrador.geckoWebBrowser1.Navigate("https://portal.example/communities/Import/select_community_cfinh");
+                    SuAdministrador.geckoWebBrowser1.Navigate(Settings.Default.UrlPortal + "/communities/Import/select_community_cfinh");
                 }
                 if (Program.import == "proveedores")
                 {
-                    SuAdministrador.geckoWebBrowser1.Navigate("https://portal.example/communities/Import/import_providers_cfinh");
+                    SuAdministrador.geckoWebBrowser1.Navigate(Settings.Default.UrlPortal + "/communities/Import/import_providers_cfinh");
                 }
             }
             

@@ -15,7 +15,7 @@ namespace WelteVan
         // Datos de Mysql =========================================================
         public static string bdWeltevan = "weltevan_fincas";
         
-        public static string bdFincas = "";
+        public static string bdFincas = Properties.Settings.Default.BdFincas;
 
         //Dejamos los string en public para que se puedan utilizar en otros sitios
         public static string userLogin = "";
@@ -26,7 +26,7 @@ namespace WelteVan
         public static string version = "45.131";//ESTE VALOR TIENE QUE COINCIDIR CON LA PESTAÑA VERSION.TXT
 
         // Configuración del servidor web /////////////////////////////////////////////////
-        public static string server     = "server=203.0.113.10; ";
+        public static string server     = "server=" + Properties.Settings.Default.Servidor + "; ";
         public static string database   = "database=";
         public static string Uid        = "; Uid=DB_USER_PLACEHOLDER ;";
         public static string pwd        = "pwd=DB_PASSWORD_PLACEHOLDER;";

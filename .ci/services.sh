@@ -1,0 +1,18 @@
+#!/usr/bin/env bash
+# Installs (once) and starts what WelteVan needs on this machine: Mono, Xvfb, MariaDB with the
+# schema and the account that Program names.
+set -e
+cd "$(dirname "$0")/.."
+paquetes="mono-complete xvfb xauth mariadb-server firebird3.0-server firebird3.0-utils mdbtools xdg-utils python3"
+if ! dpkg -s $paquetes >/dev/null 2>&1; then
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $paquetes >/dev/null
+fi
+if ! mysqladmin ping >/dev/null 2>&1; then
+  (mysqld_safe >/dev/null 2>&1 &)
+  for i in $(seq 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
+fi
+mysql < sql/weltevan.sql
+mysql -e "CREATE USER IF NOT EXISTS 'DB_USER_PLACEHOLDER'@'%' IDENTIFIED BY 'DB_PASSWORD_PLACEHOLDER';
+  GRANT ALL ON weltevan_fincas.* TO 'DB_USER_PLACEHOLDER'@'%';
+  GRANT ALL ON weltevan_importados.* TO 'DB_USER_PLACEHOLDER'@'%';"

@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Starts WelteVan: services, a demo user of group 11, then the program under Mono.
+set -e
+cd "$(dirname "$0")"
+bash .ci/services.sh
+mysql weltevan_fincas -e "INSERT INTO users (username, pass, user_group_id, admin_estate_id)
+  VALUES ('demo', 'demo', 11, '1') ON DUPLICATE KEY UPDATE pass = 'demo', user_group_id = 11;"
+echo "Usuario: demo   Contraseña: demo"
+dotnet build src/WelteVan.csproj -v q -nologo
+cd src/bin/Debug/net48
+if [ -z "$DISPLAY" ]; then
+  exec env MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x800x24" mono WelteVan.exe
+fi
+MONO_IOMAP=all exec mono WelteVan.exe
