@@ -8,6 +8,8 @@ mysql weltevan_fincas -e "INSERT INTO users (username, pass, user_group_id, admi
 echo "Usuario: demo   Contraseña: demo"
 dotnet build src/WelteVan.csproj -v q -nologo
 cd src/bin/Debug/net48
+# Mono's X input method setup is not safe with the splash screen's own UI thread.
+export MONO_WINFORMS_XIM_STYLE=disabled
 if [ -z "$DISPLAY" ]; then
   exec env MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x800x24" mono WelteVan.exe
 fi

@@ -16,3 +16,9 @@ mysql < sql/weltevan.sql
 mysql -e "CREATE USER IF NOT EXISTS 'DB_USER_PLACEHOLDER'@'%' IDENTIFIED BY 'DB_PASSWORD_PLACEHOLDER';
   GRANT ALL ON weltevan_fincas.* TO 'DB_USER_PLACEHOLDER'@'%';
   GRANT ALL ON weltevan_importados.* TO 'DB_USER_PLACEHOLDER'@'%';"
+# Portal stand-in on the port that App.config's UrlPortal names.
+puerto=$(sed -n 's|.*<value>http://127.0.0.1:\([0-9]*\)</value>.*|\1|p' src/App.config)
+if ! (exec 3<>/dev/tcp/127.0.0.1/$puerto) 2>/dev/null; then
+  (nohup python3 stubs/portal/portal.py >/dev/null 2>&1 &)
+  for i in $(seq 30); do (exec 3<>/dev/tcp/127.0.0.1/$puerto) 2>/dev/null && break; sleep 0.5; done
+fi

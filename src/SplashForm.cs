@@ -17,6 +17,7 @@ namespace WelteVan
         // A delegate type for hooking up close notifications.
         delegate void CloseDelegate();
         static SplashForm splashForm;
+        static ManualResetEvent mostrada = new ManualResetEvent(false);
 
         
         public static void ShowSplashScreen()
@@ -28,12 +29,17 @@ namespace WelteVan
           Thread thread = new Thread(new ThreadStart(ShowForm));
           thread.IsBackground = true;
           thread.SetApartmentState(ApartmentState.STA);
+          mostrada.Reset();
           thread.Start();
+          // Returns once the splash is open, so a page that completes at once finds it in
+          // Application.OpenForms and closes it.
+          mostrada.WaitOne();
         }
 
         private static void ShowForm()
         {
             splashForm = new SplashForm();
+            splashForm.Shown += (s, e) => mostrada.Set();
             Application.Run(splashForm);
         }
     

@@ -20,6 +20,12 @@ namespace WelteVan.Tests
     {
         public static readonly List<string> Mensajes = new List<string>();
 
+        /// <summary>The answer given to each MessageBox.</summary>
+        public static DialogResult Respuesta;
+
+        /// <summary>Fills the next other modal dialog (a file dialog) that opens.</summary>
+        public static Action<Form> Dialogo;
+
         private static bool configurado;
 
         /// <summary>
@@ -38,29 +44,49 @@ namespace WelteVan.Tests
                 Properties.Settings.Default[ajuste.Name] = ajuste.Value.ValueXml.InnerText;
         }
 
+        private static readonly System.Collections.Concurrent.BlockingCollection<Action> Pendientes = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+        /// <summary>
+        /// Runs the body on the one UI thread that every test shares, as the program has one:
+        /// Mono's WinForms synchronization context stays bound to the first UI thread.
+        /// </summary>
         public static void Ejecutar(Action cuerpo)
         {
             CargarConfiguracion();
             Exception fallo = null;
-            var hilo = new Thread(() =>
+            var hecho = new ManualResetEventSlim();
+            Mensajes.Clear();
+            Respuesta = DialogResult.OK;
+            Dialogo = null;
+            Pendientes.Add(() =>
             {
                 var temporizador = new System.Windows.Forms.Timer { Interval = 50 };
                 temporizador.Tick += (s, e) => CerrarMensajes();
                 temporizador.Start();
-                try { cuerpo(); }
+                try
+                {
+                    cuerpo();
+                    Esperar(() => !Application.OpenForms.OfType<SplashForm>().Any());
+                }
                 catch (Exception ex) { fallo = ex; }
                 finally
                 {
                     temporizador.Dispose();
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is SplashForm)).ToList()) f.Dispose();
+                    hecho.Set();
                 }
             });
-            hilo.SetApartmentState(ApartmentState.STA);
-            Mensajes.Clear();
-            hilo.Start();
-            hilo.Join();
-            if (fallo != null) throw new Exception(fallo.Message, fallo);
+            if (hiloUi == null)
+            {
+                hiloUi = new Thread(() => { foreach (var accion in Pendientes.GetConsumingEnumerable()) accion(); }) { IsBackground = true };
+                hiloUi.SetApartmentState(ApartmentState.STA);
+                hiloUi.Start();
+            }
+            hecho.Wait();
+            if (fallo != null) throw new Exception(fallo.ToString(), fallo);
         }
+
+        private static Thread hiloUi;
 
         /// <summary>Pumps messages until the condition holds, or fails after the time limit.</summary>
         public static void Esperar(Func<bool> condicion, int milisegundos = 15000)
@@ -79,14 +105,26 @@ namespace WelteVan.Tests
             return Application.OpenForms.OfType<T>().FirstOrDefault();
         }
 
+        public static IEnumerable<Control> Todos(Control padre)
+        {
+            return padre.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Todos(c)));
+        }
+
         private static void CerrarMensajes()
         {
+            var dialogo = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name != "MessageBoxForm");
+            if (dialogo != null && Dialogo != null)
+            {
+                var rellenar = Dialogo;
+                Dialogo = null;
+                rellenar(dialogo);
+            }
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
             {
                 var texto = f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
                     .Where(c => c.FieldType == typeof(string)).Select(c => (string)c.GetValue(f)).FirstOrDefault(t => t != f.Text);
                 Mensajes.Add(texto);
-                f.DialogResult = DialogResult.OK;
+                f.DialogResult = Respuesta;
             }
         }
 

@@ -115,7 +115,7 @@ namespace Gecko
         {
             int esta = ++navegacion;
             this.url = url;
-            var contexto = SynchronizationContext.Current ?? new SynchronizationContext();
+            var contexto = SynchronizationContext.Current ?? new WindowsFormsSynchronizationContext();
             Task.Run(() =>
             {
                 string pagina;
