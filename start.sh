@@ -8,6 +8,9 @@ mysql weltevan_fincas -e "INSERT INTO users (username, pass, user_group_id, admi
 echo "Usuario: demo   Contraseña: demo"
 dotnet build src/WelteVan.csproj -v q -nologo
 cd src/bin/Debug/net48
+# The importers write to C:\Alsanex\Weltevan\Importados\<programa>: under MONO_IOMAP that is
+# this folder below the working directory.
+mkdir -p C:/Alsanex/Weltevan/Importados/{GesFincas,NetFincas,FincasPlus,Aplifisa,CfinH}
 # Mono's X input method setup is not safe with the splash screen's own UI thread.
 export MONO_WINFORMS_XIM_STYLE=disabled
 if [ -z "$DISPLAY" ]; then

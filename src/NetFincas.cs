@@ -94,7 +94,7 @@ namespace WelteVan
                 foreach (DataRow row in dt.Rows)
                 {
                     j++;
-                    string namenew = row["RDB$RELATION_NAME"].ToString();
+                    string namenew = row["RDB$RELATION_NAME"].ToString().Trim();
 
                     // j counts from 1, so only the 50th through 199th table in name order is
                     // exported, and the message box blocks before each one until it is dismissed.

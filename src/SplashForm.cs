@@ -32,8 +32,9 @@ namespace WelteVan
           mostrada.Reset();
           thread.Start();
           // Returns once the splash is open, so a page that completes at once finds it in
-          // Application.OpenForms and closes it.
-          mostrada.WaitOne();
+          // Application.OpenForms and closes it; messages are pumped meanwhile, as opening the
+          // splash can wait on this thread.
+          while (!mostrada.WaitOne(10)) Application.DoEvents();
         }
 
         private static void ShowForm()
