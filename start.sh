@@ -10,7 +10,12 @@ dotnet build src/WelteVan.csproj -v q -nologo
 cd src/bin/Debug/net48
 # The importers write to C:\Alsanex\Weltevan\Importados\<programa>: under MONO_IOMAP that is
 # this folder below the working directory.
-mkdir -p C:/Alsanex/Weltevan/Importados/{GesFincas,NetFincas,FincasPlus,Aplifisa,CfinH}
+mkdir -p C:/Alsanex/Weltevan/Importados/{GesFincas,NetFincas,FincasPlus,Aplifisa,CfinH} C:/IesaPrgs/Gesfincas/DATOS
+# GesFincas reads its copies as C:\Alsanex\...\GesFincas\\\<tabla>.dbf, a relative path that
+# MONO_IOMAP does not map: a link with that literal name points at each copy.
+for t in comuni bloques pisos personas persocon; do
+  ln -sf "C:/Alsanex/Weltevan/Importados/GesFincas/$t.dbf" 'C:\Alsanex\Weltevan\Importados\GesFincas\\\'"$t.dbf"
+done
 # Mono's X input method setup is not safe with the splash screen's own UI thread.
 export MONO_WINFORMS_XIM_STYLE=disabled
 if [ -z "$DISPLAY" ]; then

@@ -543,6 +543,7 @@ namespace WelteVan
                         DateTime fechaStringDate = Convert.ToDateTime(fechaString);
                         if (fechaStringDate > fechaActualDate)//coger el mas actual
                         {
+                            fechaActualDate = fechaStringDate;
                             nFile = fila["NUMFISI"].ToString();
                         }
                     }

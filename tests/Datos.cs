@@ -1,6 +1,10 @@
 using System;
 using System.Diagnostics;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Text;
 using FirebirdSql.Data.FirebirdClient;
 using MySql.Data.MySqlClient;
 
@@ -56,6 +60,70 @@ namespace WelteVan.Tests
                 if (Convert.ToInt32(existe.ExecuteScalar()) == 0) return -1;
                 return Convert.ToInt32(new MySqlCommand("SELECT COUNT(*) FROM " + tabla + " WHERE " + condicion, conexion).ExecuteScalar());
             }
+        }
+
+        /// <summary>
+        /// Writes a FoxPro table: campos are "NAME:T:length" (T one of C N F D L I M), valores one
+        /// object[] a row; a deleted row is marked by a first value "*". M fields go to the .fpt.
+        /// </summary>
+        public static void Dbf(string fichero, string campos, params object[][] valores)
+        {
+            var lista = campos.Split(' ').Select(c => c.Split(':')).ToList();
+            int largoRegistro = 1 + lista.Sum(c => int.Parse(c[2]));
+            int cabecera = 32 + 32 * lista.Count + 1;
+            var dbf = new List<byte>();
+            var fpt = new List<byte>(new byte[512]);
+            fpt[6] = 0; fpt[7] = 64;
+            dbf.AddRange(new byte[] { 0x30, 124, 1, 1 });
+            dbf.AddRange(BitConverter.GetBytes(valores.Length));
+            dbf.AddRange(BitConverter.GetBytes((ushort)cabecera));
+            dbf.AddRange(BitConverter.GetBytes((ushort)largoRegistro));
+            dbf.AddRange(new byte[20]);
+            int desplazamiento = 1;
+            foreach (var c in lista)
+            {
+                var descriptor = new byte[32];
+                Encoding.ASCII.GetBytes(c[0]).CopyTo(descriptor, 0);
+                descriptor[11] = (byte)c[1][0];
+                BitConverter.GetBytes(desplazamiento).CopyTo(descriptor, 12);
+                descriptor[16] = byte.Parse(c[2]);
+                desplazamiento += descriptor[16];
+                dbf.AddRange(descriptor);
+            }
+            dbf.Add(0x0D);
+            foreach (object[] fila in valores)
+            {
+                bool borrada = "*".Equals(fila[0]);
+                var resto = borrada ? fila.Skip(1).ToArray() : fila;
+                dbf.Add((byte)(borrada ? '*' : ' '));
+                for (int i = 0; i < lista.Count; i++)
+                {
+                    int largo = int.Parse(lista[i][2]);
+                    object v = resto[i];
+                    byte[] bytes;
+                    switch (lista[i][1][0])
+                    {
+                        case 'I': bytes = BitConverter.GetBytes((int)v); break;
+                        case 'D': bytes = Encoding.ASCII.GetBytes(v == null ? "        " : ((DateTime)v).ToString("yyyyMMdd")); break;
+                        case 'L': bytes = Encoding.ASCII.GetBytes(v == null ? "?" : (bool)v ? "T" : "F"); break;
+                        case 'M':
+                            int bloque = fpt.Count / 64;
+                            byte[] texto = Encoding.GetEncoding(1252).GetBytes((string)v);
+                            fpt.AddRange(new byte[] { 0, 0, 0, 1, (byte)(texto.Length >> 24), (byte)(texto.Length >> 16), (byte)(texto.Length >> 8), (byte)texto.Length });
+                            fpt.AddRange(texto);
+                            while (fpt.Count % 64 != 0) fpt.Add(0);
+                            bytes = BitConverter.GetBytes(bloque);
+                            break;
+                        case 'N':
+                        case 'F': bytes = Encoding.ASCII.GetBytes(Convert.ToString(v, CultureInfo.InvariantCulture).PadLeft(largo)); break;
+                        default: bytes = Encoding.GetEncoding(1252).GetBytes(((string)v).PadRight(largo)); break;
+                    }
+                    dbf.AddRange(bytes.Take(largo));
+                }
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(fichero));
+            File.WriteAllBytes(fichero, dbf.ToArray());
+            if (lista.Any(c => c[1] == "M")) File.WriteAllBytes(Path.ChangeExtension(fichero, ".fpt"), fpt.ToArray());
         }
 
         public static void Borrar(string tabla)

@@ -29,7 +29,7 @@ namespace WelteVan.Tests
         }
 
         /// <summary>Saves the user's product and folder in the portal, as an earlier Importar did.</summary>
-        private static void GuardarEnPortal(string programa, string ruta)
+        internal static void GuardarEnPortal(string programa, string ruta)
         {
             Program.user_id = "900";
             using (var cliente = new WebClient())
@@ -37,16 +37,17 @@ namespace WelteVan.Tests
                     new System.Collections.Specialized.NameValueCollection { { "userId", "900" }, { "software", programa }, { "ruta", ruta } });
         }
 
-        private static Importar AbrirImportar()
+        internal static Importar AbrirImportar()
         {
             var importar = new Importar();
             importar.Show();
             return importar;
         }
 
-        private static void Esperar(Importar importar, string estado)
+        internal static void Esperar(Importar importar, string estado)
         {
-            Ui.Esperar(() => !Importar.bw.IsBusy && importar.Controls["lblStatus"].Text == estado, 60000);
+            try { Ui.Esperar(() => !Importar.bw.IsBusy && importar.Controls["lblStatus"].Text == estado, 60000); }
+            catch (TimeoutException) { throw new TimeoutException(importar.Controls["lblStatus"].Text + " | " + string.Join(" | ", Ui.Mensajes)); }
         }
 
         [Theory]
