@@ -37,9 +37,13 @@ namespace WelteVan.Tests
                     new System.Collections.Specialized.NameValueCollection { { "userId", "900" }, { "software", programa }, { "ruta", ruta } });
         }
 
+        private static Exception errorDelTrabajo;
+
         internal static Importar AbrirImportar()
         {
             var importar = new Importar();
+            errorDelTrabajo = null;
+            Importar.bw.RunWorkerCompleted += (s, e) => errorDelTrabajo = e.Error ?? errorDelTrabajo;
             importar.Show();
             return importar;
         }
@@ -47,7 +51,7 @@ namespace WelteVan.Tests
         internal static void Esperar(Importar importar, string estado)
         {
             try { Ui.Esperar(() => !Importar.bw.IsBusy && importar.Controls["lblStatus"].Text == estado, 60000); }
-            catch (TimeoutException) { throw new TimeoutException(importar.Controls["lblStatus"].Text + " | " + string.Join(" | ", Ui.Mensajes)); }
+            catch (TimeoutException) { throw new TimeoutException(importar.Controls["lblStatus"].Text + " | " + string.Join(" | ", Ui.Mensajes) + " | " + errorDelTrabajo); }
         }
 
         [Theory]
