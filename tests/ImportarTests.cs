@@ -29,7 +29,7 @@ namespace WelteVan.Tests
         }
 
         /// <summary>Saves the user's product and folder in the portal, as an earlier Importar did.</summary>
-        internal static void GuardarEnPortal(string programa, string ruta)
+        private static void GuardarEnPortal(string programa, string ruta)
         {
             Program.user_id = "900";
             using (var cliente = new WebClient())
@@ -39,12 +39,24 @@ namespace WelteVan.Tests
 
         private static Exception errorDelTrabajo;
 
-        internal static Importar AbrirImportar()
+        private static Importar AbrirImportar()
         {
             var importar = new Importar();
             errorDelTrabajo = null;
             Importar.bw.RunWorkerCompleted += (s, e) => errorDelTrabajo = e.Error ?? errorDelTrabajo;
             importar.Show();
+            return importar;
+        }
+
+        /// <summary>Opens Importar on the saved product and folder, checks the tasks and clicks Importar.</summary>
+        internal static Importar Lanzar(string programa, string ruta, params string[] tareas)
+        {
+            GuardarEnPortal(programa, ruta);
+            Program.admin_estate_id = "44";
+            var importar = AbrirImportar();
+            Assert.True(importar.Controls["btnImportar"].Enabled);
+            foreach (string tarea in tareas) ((CheckBox)importar.Controls[tarea]).Checked = true;
+            ((Button)importar.Controls["btnImportar"]).PerformClick();
             return importar;
         }
 
@@ -160,13 +172,9 @@ namespace WelteVan.Tests
         {
             Ui.Ejecutar(() =>
             {
-                string ruta = Carpeta("NetFincas");
-                GuardarEnPortal("NetFincas", ruta);
                 Program.import = "comunidades";
                 foreach (string tabla in new[] { "COMUNIDAD", "CLIENTES" }) Datos.Borrar("z_netfincas_" + tabla);
-                var importar = AbrirImportar();
-                ((CheckBox)importar.Controls["checkBoxDatos"]).Checked = true;
-                ((Button)importar.Controls["btnImportar"]).PerformClick();
+                var importar = Lanzar("NetFincas", Carpeta("NetFincas"), "checkBoxDatos");
                 ((Button)importar.Controls["btnCancelar"]).PerformClick();
                 Esperar(importar, "Cancelada Importación de Datos. ");
                 Assert.Equal(-1, Datos.Filas("z_netfincas_CLIENTES"));
@@ -179,14 +187,9 @@ namespace WelteVan.Tests
         {
             Ui.Ejecutar(() =>
             {
-                string ruta = Carpeta("Aplifisa");
-                GuardarEnPortal("Aplifisa", ruta);
                 Program.import = "comunidades";
                 foreach (string tabla in new[] { "FINCAS", "CONTA_CUENTAS" }) Datos.Borrar("z_aplifisa_" + tabla);
-                var importar = AbrirImportar();
-                ((CheckBox)importar.Controls["checkBoxDatos"]).Checked = true;
-                ((CheckBox)importar.Controls["checkBoxConta"]).Checked = true;
-                ((Button)importar.Controls["btnImportar"]).PerformClick();
+                var importar = Lanzar("Aplifisa", Carpeta("Aplifisa"), "checkBoxDatos", "checkBoxConta");
                 Esperar(importar, "Importación de Contabilidad Completada...");
                 Assert.Equal(2, Datos.Filas("z_aplifisa_FINCAS"));
                 Assert.Equal(2, Datos.Filas("z_aplifisa_CONTA_CUENTAS"));

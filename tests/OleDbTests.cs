@@ -55,13 +55,7 @@ namespace WelteVan.Tests
         private static Importar Importar(string programa, string ruta, params string[] tareas)
         {
             EnlacesDeCopias();
-            ImportarTests.GuardarEnPortal(programa, ruta);
-            Program.admin_estate_id = "44";
-            var importar = ImportarTests.AbrirImportar();
-            Assert.True(importar.Controls["btnImportar"].Enabled);
-            foreach (string tarea in tareas) ((CheckBox)importar.Controls[tarea]).Checked = true;
-            ((Button)importar.Controls["btnImportar"]).PerformClick();
-            return importar;
+            return ImportarTests.Lanzar(programa, ruta, tareas);
         }
 
         [Fact]
