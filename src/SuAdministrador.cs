@@ -12,6 +12,10 @@ namespace WelteVan
     /// </summary>
     public partial class SuAdministrador : Form
     {
+        // Mensaje que difunde un segundo arranque (Program.Main); user32 solo existe en Windows.
+        private static readonly int WM_SHOWME = Environment.OSVersion.Platform == PlatformID.Win32NT
+            ? Program.RegisterWindowMessage("WM_SUADMINISTRADOR") : 0;
+
         public SuAdministrador()
         {
             InitializeComponent();
@@ -39,6 +43,16 @@ namespace WelteVan
                     break;
                 }
             }
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            if (WM_SHOWME != 0 && m.Msg == WM_SHOWME)
+            {
+                Focus();
+                WindowState = FormWindowState.Maximized;
+            }
+            base.WndProc(ref m);
         }
 
         private void SuAdministrador_FormClosed(object sender, FormClosedEventArgs e)
