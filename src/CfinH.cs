@@ -119,7 +119,7 @@ namespace WelteVan
             if (File.Exists)
             {
 
-                OleDbConnection cn = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + ruta);
+                using OleDbConnection cn = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + ruta);
                 cn.Open();
                 string cadsql = "SELECT * FROM " + file;
                 OleDbCommand cmd = new OleDbCommand(cadsql, cn);
@@ -141,8 +141,8 @@ namespace WelteVan
                     }
                     // Integer division sets the step size. With 4 rows the step is 25, giving
                     // reports of 25, 50, 75 and 100. With 3 rows the step is 33 and the last
-                    // report is 99. Above 101 rows the step is 0.
-                    int percent = numeroFilas > 0 ? 101 / numeroFilas : 0;
+                    // report is 99. Above 100 rows the step is 0.
+                    int percent = numeroFilas > 0 ? 100 / numeroFilas : 0;
                     int iprogress = 0;
                     
                     foreach (DataRow row in tablita.Rows)
@@ -302,7 +302,7 @@ namespace WelteVan
 
             if (File.Exists)
             {
-                OleDbConnection cn = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + ruta);
+                using OleDbConnection cn = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + ruta);
                 cn.Open();
                 string cadsql = "SELECT * FROM " + file + " WHERE NCONTABILI=?";
                 OleDbCommand cmd = new OleDbCommand(cadsql, cn);
@@ -319,8 +319,9 @@ namespace WelteVan
                     foreach (DataRow row in tablita.Rows)
                     {
                         valortabla = row["FINEJER"].ToString();
-                        // Only the first 10 characters are parsed, using the current culture. A
-                        // shorter FINEJER value makes Substring throw.
+                        // A year with no end date is skipped. Only the first 10 characters are
+                        // parsed, using the current culture.
+                        if (valortabla == "") continue;
                         finejer = valortabla.Substring(0, 10);
                         dtTemp = Convert.ToDateTime(finejer);
 
@@ -362,7 +363,8 @@ namespace WelteVan
             {
 
                 // The old MySQL table is dropped first so that CREATE TABLE IF NOT EXISTS rebuilds
-                // it with the current source columns.
+                // it with the current source columns. The accounting tables, shared by every
+                // community and year, lose only this community's and year's rows.
                 if (conta == "si")
                 {
                     borrar_datos_tabla(tablaMysql, conta, comunidad, ejercicio);
@@ -379,7 +381,7 @@ namespace WelteVan
                 if (File.Exists(ruta_mdb))
                 {
                     // The Jet 4.0 OLE DB provider is available only to 32-bit processes.
-                    OleDbConnection cn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;  Data Source=" + ruta_mdb);
+                    using OleDbConnection cn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;  Data Source=" + ruta_mdb);
                     cn.Open();
                     string cadsql = "SELECT * FROM " + file;
                     OleDbCommand cmd = new OleDbCommand(cadsql, cn);
@@ -475,7 +477,7 @@ namespace WelteVan
                         }
 
                         //creamos la tabla SQL si no existe
-                        MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(Program.sqlFincas);
+                        using MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(Program.sqlFincas);
                         conn.Open();
 
                         if (conta == "si")
@@ -537,8 +539,9 @@ namespace WelteVan
                 }
                 else
                 {
-                    // By this point the MySQL table has already been dropped, so a missing
-                    // database leaves it absent.
+                    // By this point the MySQL table has already been dropped (or, for the
+                    // accounting, emptied of this community's year), so a missing database leaves
+                    // it so.
                     MessageBox.Show("No existe fichero: " + ruta_mdb);
                     Importar.cancelarBw();
                 }
@@ -546,8 +549,8 @@ namespace WelteVan
         }
 
         /// <summary>
-        /// Drops z_cfinh_ + tabla when it exists. The whole table is dropped in both branches,
-        /// whatever conta is.
+        /// When z_cfinh_ + tabla exists, conta "no" drops it; otherwise its rows of this
+        /// administrator, community and year are deleted.
         /// </summary>
         private static void borrar_datos_tabla(string tabla, string conta, string comunidad, string ejercicio)
         {
@@ -555,7 +558,7 @@ namespace WelteVan
             if (existe_tabla(tabla))
             {
                 string query;
-                MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(Program.sqlFincas);
+                using MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(Program.sqlFincas);
                 conn.Open();
 
                 if (conta == "no")
@@ -564,12 +567,15 @@ namespace WelteVan
                 }
                 else
                 {
-                    query = "DROP TABLE z_cfinh_" + tabla;
+                    query = "DELETE FROM z_cfinh_" + tabla + " WHERE admin_estate_id = @admin_estate_id AND com_gesfincas_id = @com_gesfincas_id AND ejer_gesfincas = @ejer_gesfincas";
                 }
 
                 //Create Command
                 MySql.Data.MySqlClient.MySqlCommand cmd_ = conn.CreateCommand();
                 cmd_.CommandText = query;
+                cmd_.Parameters.AddWithValue("@admin_estate_id", Program.admin_estate_id);
+                cmd_.Parameters.AddWithValue("@com_gesfincas_id", comunidad);
+                cmd_.Parameters.AddWithValue("@ejer_gesfincas", ejercicio);
                 cmd_.ExecuteNonQuery();
             }
         }

@@ -331,7 +331,7 @@ namespace WelteVan
             FileInfo fi = new FileInfo(pathFile);
             if (fi.Exists)
             {
-                OleDbConnection vfpConnection = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + pathFile);
+                using OleDbConnection vfpConnection = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + pathFile);
                 vfpConnection.Open();
 
                 string Query = "SELECT * FROM " + tabla;
@@ -351,7 +351,7 @@ namespace WelteVan
                     {
                         contaRegistros++;
                     }
-                    int valorBarra = contaRegistros > 0 ? 101 / contaRegistros : 0;
+                    int valorBarra = contaRegistros > 0 ? 100 / contaRegistros : 0;
 
                     borrar_datos_tabla("ejexxsald", "si", null, null);
                     borrar_datos_tabla("ejexxctas", "si", null, null);
@@ -521,7 +521,7 @@ namespace WelteVan
             FileInfo fi = new FileInfo(pathFile);
             if (fi.Exists)
             {
-                OleDbConnection vfpConnection = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + pathFile);
+                using OleDbConnection vfpConnection = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + pathFile);
                 vfpConnection.Open();
 
                 string Query = "SELECT * FROM " + tabla + " WHERE NCONTABILI="+contabilidad;
@@ -539,6 +539,7 @@ namespace WelteVan
                     foreach (DataRow fila in test1.Rows)
                     {
                         fechaString = fila["FINEJER"].ToString();
+                        if (fechaString == "") continue;//ejercicio sin fecha de fin
                         fechaString = fechaString.Substring(0, 10);
                         DateTime fechaStringDate = Convert.ToDateTime(fechaString);
                         if (fechaStringDate > fechaActualDate)//coger el mas actual
@@ -549,7 +550,7 @@ namespace WelteVan
                     }
 
                     //añadir cero si es menor de 10
-                    if (fechaString != "")
+                    if (nFile != "")
                     {
                         fileInt = Convert.ToInt32(nFile);
                         if (fileInt < 10)
@@ -601,7 +602,7 @@ namespace WelteVan
             FileInfo fi = new FileInfo(pathFile);
             if (fi.Exists)
             {
-                OleDbConnection vfpConnection = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + pathFile);
+                using OleDbConnection vfpConnection = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + pathFile);
                 vfpConnection.Open();
 
                  if (tabla.Contains("apun") || tabla.Contains("sald") || tabla.Contains("ctas"))
@@ -706,7 +707,7 @@ namespace WelteVan
                     }
 
                     //crear conexion tabla mysql
-                    MySqlConnection myConnection = new MySqlConnection(Program.sqlFincas);
+                    using MySqlConnection myConnection = new MySqlConnection(Program.sqlFincas);
                     myConnection.Open();
 
                     //crear tabla si no existe
@@ -789,7 +790,7 @@ namespace WelteVan
 
                 string query;
                 //crear conexion tabla mysql
-                MySqlConnection myConnection = new MySqlConnection(Program.sqlFincas);
+                using MySqlConnection myConnection = new MySqlConnection(Program.sqlFincas);
                 myConnection.Open();
 
                 //configuracion query

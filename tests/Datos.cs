@@ -126,6 +126,21 @@ namespace WelteVan.Tests
             if (lista.Any(c => c[1] == "M")) File.WriteAllBytes(Path.ChangeExtension(fichero, ".fpt"), fpt.ToArray());
         }
 
+        /// <summary>
+        /// Connections that the MySQL server holds to the import database: the pool keeps those
+        /// that are closed for reuse, and one that is never closed adds one more.
+        /// </summary>
+        public static int ConexionesMysql()
+        {
+            using (var conexion = new MySqlConnection(Program.sqlFincas))
+            {
+                conexion.Open();
+                var cuenta = new MySqlCommand("SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE DB = @0", conexion);
+                cuenta.Parameters.AddWithValue("@0", Program.bdFincas);
+                return Convert.ToInt32(cuenta.ExecuteScalar());
+            }
+        }
+
         public static void Borrar(string tabla)
         {
             using (var conexion = new MySqlConnection(Program.sqlFincas))

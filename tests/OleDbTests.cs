@@ -25,10 +25,12 @@ namespace WelteVan.Tests
                 new object[] { 1, 1, "Comunidad Uno", "Portal ñ", new DateTime(2001, 2, 3), true, 7 },
                 new object[] { "*", 9, 9, "Borrada", "x", null, false, 9 },
                 new object[] { 2, 12, "Comunidad Dos", "Otra", null, null, 8 });
-            // Community 1's latest year is 05, though 04 is the last row read.
+            // Community 1's latest year is 05, though 04 is the last row read; community 2's year
+            // 07 has no end date.
             Datos.Dbf(ruta + "/relcont2.dbf", "NCONTABILI:N:4 NUMFISI:N:4 FINEJER:D:8",
                 new object[] { 1, 5, new DateTime(2021, 12, 31) }, new object[] { 2, 9, new DateTime(2030, 12, 31) },
-                new object[] { 12, 3, new DateTime(2019, 12, 31) }, new object[] { 1, 4, new DateTime(2020, 12, 31) });
+                new object[] { 12, 3, new DateTime(2019, 12, 31) }, new object[] { 1, 4, new DateTime(2020, 12, 31) },
+                new object[] { 12, 7, null });
             foreach (string anio in new[] { "001CONT/ej05", "001CONT/ej04", "012CONT/ej03" })
                 foreach (string tipo in new[] { "ctas", "apun", "sald" })
                     Datos.Dbf(ruta + "/" + anio + tipo + ".dbf", "CODCUENTA:C:12 IMPORTE:F:10",
@@ -119,13 +121,15 @@ namespace WelteVan.Tests
                     Assert.Equal(2, Datos.Filas(tabla, "com_gesfincas_id = '1' AND ejer_gesfincas = '04'"));
                     Assert.Equal(2, Datos.Filas(tabla, "com_gesfincas_id = '2' AND ejer_gesfincas = '03'"));
                 }
+                Assert.True(Datos.ConexionesMysql() <= 2);
             });
         }
 
         /// <summary>
         /// CfinH's FoxPro part: communities from comuni.dbf and each one's year from relcont2.dbf
-        /// (col = ?): the year's table ej05sald.dbf is found, and the import then stops at
-        /// 001CONT's VFIN1.MDB, the Access file that no tool here can write.
+        /// (col = ?): the year's table ej05sald.dbf is found, its earlier rows in the table that
+        /// all communities share are deleted, and the import then stops at 001CONT's VFIN1.MDB,
+        /// the Access file that no tool here can write.
         /// </summary>
         [Fact]
         public void CfinHContabilidadEligeElEjercicioDeCadaComunidad()
@@ -134,9 +138,15 @@ namespace WelteVan.Tests
             {
                 string ruta = Carpeta("CfinH");
                 File.WriteAllText(ruta + "/VFIN1.MDB", "");
+                Datos.Borrar("z_cfinh_ejexxsald");
+                Ui.Sql("CREATE TABLE " + Program.bdFincas + ".z_cfinh_ejexxsald (CODCUENTA TEXT, admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10))");
+                Ui.Sql("INSERT INTO " + Program.bdFincas + ".z_cfinh_ejexxsald VALUES ('430001', '44', '1', '05'), ('430001', '44', '2', '03')");
                 var importar = Importar("CfinH", ruta, "checkBoxConta");
                 ImportarTests.Esperar(importar, "Cancelada Importación de Contabilidad.");
                 Assert.Equal("No existe fichero: " + ruta + "\\\\001CONT\\\\VFIN1.MDB", Ui.Mensajes.First());
+                Assert.Equal(1, Datos.Filas("z_cfinh_ejexxsald", "com_gesfincas_id = '2'"));
+                Assert.Equal(0, Datos.Filas("z_cfinh_ejexxsald", "com_gesfincas_id = '1'"));
+                Assert.True(Datos.ConexionesMysql() <= 2);
             });
         }
     }

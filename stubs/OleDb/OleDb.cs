@@ -16,7 +16,7 @@ using System.Text.RegularExpressions;
 
 namespace System.Data.OleDb
 {
-    public class OleDbConnection
+    public class OleDbConnection : IDisposable
     {
         internal string Proveedor;
         internal string Origen;
@@ -39,6 +39,9 @@ namespace System.Data.OleDb
             if (Proveedor != "VFPOLEDB.1" && Proveedor != "Microsoft.Jet.OLEDB.4.0")
                 throw new InvalidOperationException("Proveedor OLE DB no disponible: " + Proveedor);
         }
+
+        /// <summary>Each Fill reads the file itself: nothing stays open.</summary>
+        public void Dispose() { }
     }
 
     public class OleDbParameterCollection
