@@ -46,8 +46,9 @@ namespace WelteVan
         }
 
         /// <summary>
-        /// Only a close started by the user can succeed, and only after answering Yes. Any other
-        /// close reason is cancelled.
+        /// A close started by the user succeeds only after answering Yes, and one of undetermined
+        /// cause is cancelled. Any other (the program's exit, the task manager, Windows shutdown)
+        /// goes ahead.
         /// </summary>
         private void Editor_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -67,7 +68,7 @@ namespace WelteVan
                     e.Cancel = true;
                 }
             }
-            else
+            else if (e.CloseReason == CloseReason.None)
             {
                 e.Cancel = true;
             }

@@ -33,7 +33,9 @@ namespace WelteVan
             geckoWebBrowser1.DocumentCompleted += browser_DocumentCompleted;
             geckoWebBrowser1.CreateWindow += browser_CreateWindow;
 
-            // Each Load adds another subscription to this static event.
+            // The event is static: the handler is removed first, so each download is saved once
+            // however many times this window has opened.
+            LauncherDialog.Download -= SuAdministrador.LauncherDialog_Download;
             LauncherDialog.Download += SuAdministrador.LauncherDialog_Download;
         }
 

@@ -75,6 +75,22 @@ namespace WelteVan.Tests
             });
         }
 
+        /// <summary>Closing the main window ends the program: the editor closes without asking.</summary>
+        [Fact]
+        public void EditorSeCierraAlSalirDelPrograma()
+        {
+            Ui.Ejecutar(() =>
+            {
+                EsperarPagina(Abrir("editor", typeof(Editor)), "/editor/inicio");
+                Application.OpenForms["Weltevan"].Close();
+                // Application.Exit posts a quit message, which the program's loop would end on:
+                // it is taken here, so that it does not end the next test's message box.
+                Application.DoEvents();
+                Assert.Null(Ui.Formulario<Editor>());
+                Assert.Empty(Ui.Mensajes);
+            });
+        }
+
         /// <summary>
         /// rel="btnweltevan" keeps the url and brings the open main window forward, or opens a
         /// new one when there is none.
@@ -123,19 +139,31 @@ namespace WelteVan.Tests
         {
             string destino = Path.Combine(Path.GetTempPath(), "adjunto_prueba.txt");
             File.Delete(destino);
+            int dialogos = 0;
             Ui.Ejecutar(() =>
             {
+                // A window opened before, and closed, leaves one save per download.
+                EsperarPagina(Abrir("email", typeof(Email)), "/webmail/inicio");
+                Ui.Formulario<Email>().Close();
                 var email = Abrir("email", typeof(Email));
                 EsperarPagina(email, "/webmail/inicio");
-                Ui.Dialogo = dialogo =>
+                Action<Form> guardar = null;
+                Ui.Dialogo = guardar = dialogo =>
                 {
+                    Ui.Dialogo = guardar;
                     var controles = Ui.Todos(dialogo).ToList();
+                    if (++dialogos > 1)
+                    {
+                        controles.OfType<Button>().First(b => b.Text.Replace("&", "") == "Cancel").PerformClick();
+                        return;
+                    }
                     Assert.Equal("adjunto.txt", controles.OfType<ComboBox>().First(c => c.Text != "").Text);
                     controles.OfType<ComboBox>().First(c => c.Text != "").Text = destino;
                     controles.OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
                 };
                 ((Button)Boton(Navegador(email), "Descargar adjunto")).PerformClick();
             });
+            Assert.Equal(1, dialogos);
             Assert.Equal("Adjunto de prueba\n", File.ReadAllText(destino));
         }
 
