@@ -126,7 +126,7 @@ namespace WelteVan
                 string variables_conta = "";
                 string valores = "";
                 string bd = "User=SYSDBA;Password=masterkey;Database=" + strFileName + ";DataSource=localhost;Port=3050;Dialect=3;Charset=NONE;Role=;Connection lifetime=1500;Pooling=true;MinPoolSize=0;MaxPoolSize=50;Packet Size=8192;ServerType=0; ConnectionTimeout=1500";
-                FbConnection conn = new FbConnection(bd);
+                using FbConnection conn = new FbConnection(bd);
                 conn.Open();
                 string query1 = "SELECT * FROM " + strTable;
                 FbDataAdapter bd_adapter = new FbDataAdapter(query1, conn);
@@ -148,7 +148,7 @@ namespace WelteVan
                     }
                     tabla = new string[i];
                     // PROVDRES and CLIENTES get VARCHAR(250) columns; every other table gets
-                    // VARCHAR(50).
+                    // TEXT.
                     if (strTable == "PROVDRES" || strTable == "CLIENTES")
                     {
                         int e = 0;
@@ -194,32 +194,32 @@ namespace WelteVan
                             {
                                 if (conta == "no")
                                 {
-                                    variables = variables + tabla[e] + " VARCHAR(50), admin_estate_id VARCHAR(50) ";
+                                    variables = variables + tabla[e] + " TEXT, admin_estate_id VARCHAR(50) ";
                                     variables_conta = variables_conta + tabla[e] + ", admin_estate_id ";
                                     valores = valores + "@" + tabla[e] + ", @admin_estate_id ";
                                 }
                                 else
                                 {
-                                    variables = variables + tabla[e] + " VARCHAR(50), admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
+                                    variables = variables + tabla[e] + " TEXT, admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
                                     variables_conta = variables_conta + tabla[e] + ", admin_estate_id, com_gesfincas_id, ejer_gesfincas ";
                                     valores = valores + "@" + tabla[e] + ", @admin_estate_id, @com_gesfincas_id, @ejer_gesfincas ";
                                 }
                             }
                             else
                             {
-                                variables = variables + tabla[e] + " VARCHAR(50), ";
+                                variables = variables + tabla[e] + " TEXT, ";
                                 variables_conta = variables_conta + tabla[e] + ", ";
                                 valores = valores + "@" + tabla[e] + ", ";
                             }
                             e++;
                         }
                     }
-                    MySqlConnection connection = new MySqlConnection(Program.sqlFincas);
+                    using MySqlConnection connection = new MySqlConnection(Program.sqlFincas);
                     connection.Open();
                     if (conta == "si")
                     {
                         // The table was dropped above if present, so this normally builds it from
-                        // the current source columns, all as VARCHAR.
+                        // the current source columns, all as text.
                         queryString = "CREATE TABLE IF NOT EXISTS z_aplifisa_" + tablaMysql + "(" + variables + ")";
                     }
                     else
@@ -278,7 +278,7 @@ namespace WelteVan
             if (existe_tabla(tabla))
             {
                 string sql_delete;
-                MySqlConnection connection = new MySqlConnection(Program.sqlFincas);
+                using MySqlConnection connection = new MySqlConnection(Program.sqlFincas);
                 connection.Open();
                 if (conta == "no")
                 {

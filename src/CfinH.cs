@@ -393,7 +393,7 @@ namespace WelteVan
                     da.Fill(ds);
 
                     // Every column is created as text: VARCHAR(250) for persocon and personas, and
-                    // VARCHAR(50) for all other tables.
+                    // TEXT for all other tables.
                     if (ds.Tables[0].Columns.Count > 0)
                     {
                         DataTable tablita = ds.Tables[0];
@@ -453,7 +453,7 @@ namespace WelteVan
 
                                 if (fieldsCount != iitemCol + 1)
                                 {
-                                    sqlcolumns = sqlcolumns + columnas[iitemCol] + " VARCHAR(50), ";
+                                    sqlcolumns = sqlcolumns + columnas[iitemCol] + " TEXT, ";
                                     sqldatos = sqldatos + columnas[iitemCol] + ", ";
                                     sqlvaldatos = sqlvaldatos + "@" + columnas[iitemCol] + ", ";
                                 }
@@ -461,13 +461,13 @@ namespace WelteVan
                                 {
                                     if (conta == "no")
                                     {
-                                        sqlcolumns = sqlcolumns + columnas[iitemCol] + " VARCHAR(50), admin_estate_id VARCHAR(50) ";
+                                        sqlcolumns = sqlcolumns + columnas[iitemCol] + " TEXT, admin_estate_id VARCHAR(50) ";
                                         sqldatos = sqldatos + columnas[iitemCol] + ", admin_estate_id ";
                                         sqlvaldatos = sqlvaldatos + "@" + columnas[iitemCol] + ", @admin_estate_id ";
                                     }
                                     else
                                     {
-                                        sqlcolumns = sqlcolumns + columnas[iitemCol] + " VARCHAR(50), admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
+                                        sqlcolumns = sqlcolumns + columnas[iitemCol] + " TEXT, admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
                                         sqldatos = sqldatos + columnas[iitemCol] + ", admin_estate_id, com_gesfincas_id, ejer_gesfincas ";
                                         sqlvaldatos = sqlvaldatos + "@" + columnas[iitemCol] + ", @admin_estate_id, @com_gesfincas_id, @ejer_gesfincas ";
                                     }

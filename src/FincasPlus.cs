@@ -153,7 +153,7 @@ namespace WelteVan
                                        @"ConnectionTimeout=1500";
                 // The Firebird server is reached on localhost at port 3050 with dialect 3.
                 // Connections are pooled up to 50.
-                FbConnection fbc = new FbConnection(connectString);
+                using FbConnection fbc = new FbConnection(connectString);
                 fbc.Open();
                 // The whole table is read into memory in one go before any row is written.
                 String strSQL = "SELECT * FROM " + strTable;
@@ -177,7 +177,7 @@ namespace WelteVan
                     String strDatosColumnas = "";
                     String strParametrosColumnas = "";
                     // Supplier and owner tables get VARCHAR(250) columns and every other table
-                    // gets VARCHAR(50). Every source column becomes text, whatever its type in the
+                    // gets TEXT. Every source column becomes text, whatever its type in the
                     // source.
                     if (strTable == "PROVDRES" || strTable == "CLIENTES")
                     {
@@ -222,20 +222,20 @@ namespace WelteVan
                             {
                                 if (conta == "no")
                                 {
-                                    strNombreColumnas = strNombreColumnas + columnName[q] + " VARCHAR(50), admin_estate_id VARCHAR(50) ";
+                                    strNombreColumnas = strNombreColumnas + columnName[q] + " TEXT, admin_estate_id VARCHAR(50) ";
                                     strDatosColumnas = strDatosColumnas + columnName[q] + ", admin_estate_id ";
                                     strParametrosColumnas = strParametrosColumnas + "@" + columnName[q] + ", @admin_estate_id ";
                                 }
                                 else
                                 {
-                                    strNombreColumnas = strNombreColumnas + columnName[q] + " VARCHAR(50), admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
+                                    strNombreColumnas = strNombreColumnas + columnName[q] + " TEXT, admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
                                     strDatosColumnas = strDatosColumnas + columnName[q] + ", admin_estate_id, com_gesfincas_id, ejer_gesfincas ";
                                     strParametrosColumnas = strParametrosColumnas + "@" + columnName[q] + ", @admin_estate_id, @com_gesfincas_id, @ejer_gesfincas ";
                                 }
                             }
                             else
                             {
-                                strNombreColumnas = strNombreColumnas + columnName[q] + " VARCHAR(50), ";
+                                strNombreColumnas = strNombreColumnas + columnName[q] + " TEXT, ";
                                 strDatosColumnas = strDatosColumnas + columnName[q] + ", ";
                                 strParametrosColumnas = strParametrosColumnas + "@" + columnName[q] + ", ";
                             }
@@ -307,7 +307,7 @@ namespace WelteVan
             if (res)
             {
                 String BorrarDatosTabla;
-                MySqlConnection connection = new MySqlConnection(Program.sqlFincas);
+                using MySqlConnection connection = new MySqlConnection(Program.sqlFincas);
                 connection.Open();
                 if (conta == "no")
                 {

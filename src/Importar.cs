@@ -15,6 +15,9 @@ namespace WelteVan
     public partial class Importar : Form
     {
 
+        // Un solo ToolTip para todos los iconos
+        private readonly ToolTip tool_tip = new ToolTip();
+
         // Instancia el BackgroundWorker y pone sus propiedades
 
         public Importar()
@@ -221,7 +224,7 @@ namespace WelteVan
 
             var client = new RestClient(Settings.Default.UrlPortal + "/net/ImportData/GetSoftwareUser");
 
-            var request = new RestRequest("resource/{id}", Method.POST);
+            var request = new RestRequest(Method.POST);
 
             // On a POST, RestSharp sends this parameter in the form-encoded body.
             request.AddParameter("userId", Program.user_id);
@@ -231,7 +234,8 @@ namespace WelteVan
             var content = response.Content;
 
            
-            var datos = JsonConvert.DeserializeObject<DatosGetSof>(content);
+            // A failed call or an empty answer leaves no product and no folder chosen.
+            var datos = JsonConvert.DeserializeObject<DatosGetSof>(response.IsSuccessful ? content : "") ?? new DatosGetSof();
 
             
 
@@ -288,13 +292,11 @@ namespace WelteVan
 
         private void pictureBox2_MouseHover(object sender, EventArgs e)
         {
-            ToolTip tool_tip = new ToolTip();
             tool_tip.SetToolTip(this.pictureBox2, "Directorio NO Válido");
         }
 
         private void pictureBox1_MouseHover(object sender, EventArgs e)
         {
-            ToolTip tool_tip = new ToolTip();
             tool_tip.SetToolTip(this.pictureBox1, "Directorio Válido");
             
         }
@@ -309,8 +311,7 @@ namespace WelteVan
 
         private void picActualiza_MouseHover(object sender, EventArgs e)
         {
-            ToolTip ttip = new ToolTip();
-            ttip.SetToolTip(this.picActualiza, "Pulse aquí para actualizar directorio");
+            tool_tip.SetToolTip(this.picActualiza, "Pulse aquí para actualizar directorio");
         }
 
         private void textBoxRutaSoftware_KeyPress(object sender, KeyPressEventArgs e)
@@ -355,7 +356,6 @@ namespace WelteVan
 
         private void pictureBox3_MouseHover(object sender, EventArgs e)
         {
-            ToolTip tool_tip = new ToolTip();
             tool_tip.SetToolTip(this.pictureBox3, "Pulse aquí para Explorador de Archivos");
         }
 
@@ -367,7 +367,7 @@ namespace WelteVan
             // task is queued. The queue below is built whatever the server answers.
             var client = new RestClient(Settings.Default.UrlPortal + "/net/ImportData/PutSoftwareUser");
 
-            var request = new RestRequest("resource/{id}", Method.POST);
+            var request = new RestRequest(Method.POST);
 
             request.AddParameter("userId", Program.user_id);
             request.AddParameter("software", Program.software);
@@ -376,7 +376,7 @@ namespace WelteVan
             var content = response.Content;
 
             
-            var datos = JsonConvert.DeserializeObject<DatosPutSof>(content);
+            var datos = JsonConvert.DeserializeObject<DatosPutSof>(response.IsSuccessful ? content : "") ?? new DatosPutSof();
 
             if (datos.respuesta == "Ok")
             {
@@ -819,6 +819,7 @@ namespace WelteVan
                 // task can be started from here. Each task that starts is reset to "no", so the
                 // queue shrinks by one per completion and ends once every cell is "no".
                 string ejecutar = "no";
+                string completada = Program.BackGroundWorkerFunction;
 
                 for (int i = 0; i < 3; i++)
                 {
@@ -853,9 +854,9 @@ namespace WelteVan
                     btnCancelar.Enabled = false;
                 }
 
-                // If a queued task was started above, BackGroundWorkerFunction already names that
-                // task by this point. The status text and btnContinuar follow that value.
-                if (Program.BackGroundWorkerFunction == "ImportarDatos")
+                // The status text and btnContinuar follow the task that has just completed, even
+                // when a queued task was started above.
+                if (completada == "ImportarDatos")
                 {
 
 
@@ -867,14 +868,14 @@ namespace WelteVan
 
                 }
 
-                if (Program.BackGroundWorkerFunction == "ImportarGestion")
+                if (completada == "ImportarGestion")
                 {
 
 
                     lblStatus.Text = "Importación de Gestión Completada...";
                 }
 
-                if (Program.BackGroundWorkerFunction == "ImportarContabilidad")
+                if (completada == "ImportarContabilidad")
                 {
 
 

@@ -53,7 +53,7 @@ namespace WelteVan
             String connectionString = "User=SYSDBA;Password=masterkey;Database="+ dataBase + ";"
                + "DataSource=localhost;Port=3050;Dialect=3;Charset=NONE;Role=;"
                + "Connection lifetime=1500;Pooling=true;MinPoolSize=0;MaxPoolSize=50;Packet Size=8192;ServerType=0; ConnectionTimeout=1500";
-            var firebirdCon = new FbConnection(connectionString);
+            using var firebirdCon = new FbConnection(connectionString);
             firebirdCon.Open();
 
             // Select en esa base de datos
@@ -137,7 +137,7 @@ namespace WelteVan
                 String connectionString = "User=SYSDBA;Password=masterkey;Database=" + strFileName + ";"
                    + "DataSource=localhost;Port=3050;Dialect=3;Charset=NONE;Role=;"
                    + "Connection lifetime=1500;Pooling=true;MinPoolSize=0;MaxPoolSize=50;Packet Size=8192;ServerType=0; ConnectionTimeout=1500";
-                var cnn = new FbConnection(connectionString);
+                using var cnn = new FbConnection(connectionString);
                 cnn.Open();
 
                 // Select en esa base de datos
@@ -308,7 +308,7 @@ namespace WelteVan
                 String connectionString = "User=SYSDBA;Password=masterkey;Database=" + strFileName + ";"
                    + "DataSource=localhost;Port=3050;Dialect=3;Charset=NONE;Role=;"
                    + "Connection lifetime=1500;Pooling=true;MinPoolSize=0;MaxPoolSize=50;Packet Size=8192;ServerType=0; ConnectionTimeout=1500";
-                var cnn = new FbConnection(connectionString);
+                using var cnn = new FbConnection(connectionString);
                 cnn.Open();
 
                 // Select en esa base de datos
@@ -341,8 +341,8 @@ namespace WelteVan
 
                     // Montamos un string con los campos de las tablas
                     if (strTable == "PROVEEDORES" || strTable == "CLIENTES") { 
-                        // These two tables get VARCHAR(250) columns, all others VARCHAR(50); every
-                        // column is stored as text whatever its Firebird type.
+                        // These two tables get VARCHAR(250) columns, all others TEXT; every column
+                        // is stored as text whatever its Firebird type.
                         j = 0;
                         foreach (DataColumn column in dt.Columns)
                         {
@@ -387,20 +387,20 @@ namespace WelteVan
                             {
                                 if (conta == "no")
                                 {
-                                    query = query + items[j] + " VARCHAR(50), admin_estate_id VARCHAR(50) ";
+                                    query = query + items[j] + " TEXT, admin_estate_id VARCHAR(50) ";
                                     query2 = query2 + items[j] + ", admin_estate_id ";
                                     query3 = query3 + "@" + items[j] + ", @admin_estate_id ";
                                 }
                                 else
                                 {
-                                    query = query + items[j] + " VARCHAR(50), admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
+                                    query = query + items[j] + " TEXT, admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
                                     query2 = query2 + items[j] + ", admin_estate_id, com_gesfincas_id, ejer_gesfincas ";
                                     query3 = query3 + "@" + items[j] + ", @admin_estate_id, @com_gesfincas_id, @ejer_gesfincas ";
                                 }
                             }
                             else
                             {
-                                query = query + items[j] + " VARCHAR(50), ";
+                                query = query + items[j] + " TEXT, ";
                                 query2 = query2 + items[j] + ", ";
                                 query3 = query3 + "@" + items[j] + ", ";
                             }
@@ -412,7 +412,7 @@ namespace WelteVan
 
                     // query2 and query3 are matched by position in the INSERT, so both must be
                     // built in the same column order.
-                    MySqlConnection conn = new MySqlConnection(Program.sqlFincas);
+                    using MySqlConnection conn = new MySqlConnection(Program.sqlFincas);
                     conn.Open();
 
                     // Montamos las tablas  ==============================================
@@ -482,7 +482,7 @@ namespace WelteVan
                 // Both branches build the same statement, so conta does not change what is
                 // dropped.
                 string query;
-                MySqlConnection conn = new MySqlConnection(Program.sqlFincas);
+                using MySqlConnection conn = new MySqlConnection(Program.sqlFincas);
                 conn.Open();
                 if (conta == "no")
                 {

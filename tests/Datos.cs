@@ -17,8 +17,9 @@ namespace WelteVan.Tests
         private static readonly System.Collections.Generic.HashSet<string> Hechas = new System.Collections.Generic.HashSet<string>();
 
         /// <summary>
-        /// Makes folder/fichero, a Firebird database with the given tables (ID, NOMBRE and two
-        /// rows each), and beside the folder a link named "folder\\fichero" to it: the importers
+        /// Makes folder/fichero, a Firebird database with the given tables (ID, NOMBRE, NOTAS and
+        /// two rows each, NOTAS 60 characters long), and beside the folder a link named
+        /// "folder\\fichero" to it: the importers
         /// join folder and file with two backslashes, and the server and File.Exists take that
         /// name as it is.
         /// </summary>
@@ -38,14 +39,28 @@ namespace WelteVan.Tests
                 conexion.Open();
                 foreach (string tabla in tablas)
                 {
-                    new FbCommand("CREATE TABLE " + tabla + " (ID INTEGER, NOMBRE VARCHAR(40))", conexion).ExecuteNonQuery();
+                    new FbCommand("CREATE TABLE " + tabla + " (ID INTEGER, NOMBRE VARCHAR(40), NOTAS VARCHAR(80))", conexion).ExecuteNonQuery();
                     for (int i = 1; i <= 2; i++)
-                        new FbCommand("INSERT INTO " + tabla + " VALUES (" + i + ", '" + tabla + " " + i + "')", conexion).ExecuteNonQuery();
+                        new FbCommand("INSERT INTO " + tabla + " VALUES (" + i + ", '" + tabla + " " + i + "', '" + new string('x', 60) + "')", conexion).ExecuteNonQuery();
                 }
             }
             // ln replaces the link: under MONO_IOMAP a File call with that name reaches the database.
             Process.Start("ln", "-sf '" + bd + "' '" + ruta + "\\\\" + fichero + "'").WaitForExit();
             return ruta;
+        }
+
+        /// <summary>
+        /// Other connections to the Firebird database in carpeta: the importers' pool keeps
+        /// those that are closed for reuse, and one that is never closed adds one more.
+        /// </summary>
+        public static int ConexionesFirebird(string carpeta)
+        {
+            string cadena = "User=SYSDBA;Password=masterkey;DataSource=localhost;Port=3050;Pooling=false;Database=" + Directory.GetFiles(carpeta).Single();
+            using (var conexion = new FbConnection(cadena))
+            {
+                conexion.Open();
+                return Convert.ToInt32(new FbCommand("SELECT COUNT(*) FROM MON$ATTACHMENTS WHERE MON$ATTACHMENT_ID <> CURRENT_CONNECTION AND MON$SYSTEM_FLAG = 0", conexion).ExecuteScalar());
+            }
         }
 
         /// <summary>Rows of a table in the import database, or -1 when it does not exist.</summary>

@@ -108,8 +108,10 @@ namespace WelteVan.Tests
                 {
                     string destino = "z_" + programa.ToLower() + "_" + tabla;
                     Assert.Equal(2, Datos.Filas(destino));
-                    Assert.Equal(1, Datos.Filas(destino, "ID = '2' AND NOMBRE = '" + tabla + " 2' AND admin_estate_id = '31'"));
+                    Assert.Equal(1, Datos.Filas(destino, "ID = '2' AND NOMBRE = '" + tabla + " 2' AND LENGTH(NOTAS) = 60 AND admin_estate_id = '31'"));
                 }
+                Assert.True(Datos.ConexionesFirebird(ruta) <= 1);
+                Assert.True(Datos.ConexionesMysql() <= 2);
             });
         }
 
@@ -147,6 +149,36 @@ namespace WelteVan.Tests
                 ((Button)importar.Controls["btnContinuar"]).PerformClick();
                 Assert.True(importar.IsDisposed || !importar.Visible);
                 Ui.Esperar(() => SuAdministrador.geckoWebBrowser1.Controls.OfType<TextBox>().Single().Text.Contains("Página " + pagina));
+            });
+        }
+
+        /// <summary>
+        /// With the portal out of reach the window opens with nothing chosen, and an import
+        /// chosen by hand still runs.
+        /// </summary>
+        [Fact]
+        public void SinPortalSeEligeYSeImporta()
+        {
+            Ui.Ejecutar(() =>
+            {
+                string portal = Properties.Settings.Default.UrlPortal;
+                Properties.Settings.Default["UrlPortal"] = "http://127.0.0.1:9";
+                try
+                {
+                    Program.import = "comunidades";
+                    Datos.Borrar("z_aplifisa_FINCAS");
+                    var importar = AbrirImportar();
+                    Assert.Equal(-1, ((ComboBox)importar.Controls["comboBox1"]).SelectedIndex);
+                    ((ComboBox)importar.Controls["comboBox1"]).SelectedIndex = 3;
+                    importar.Controls["textBoxRutaSoftware"].Text = Carpeta("Aplifisa");
+                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(importar.Controls["textBoxRutaSoftware"], new object[] { new KeyPressEventArgs('\r') });
+                    ((CheckBox)importar.Controls["checkBoxDatos"]).Checked = true;
+                    ((Button)importar.Controls["btnImportar"]).PerformClick();
+                    Esperar(importar, "Importación de Datos Completada...");
+                    Assert.Equal(2, Datos.Filas("z_aplifisa_FINCAS"));
+                }
+                finally { Properties.Settings.Default["UrlPortal"] = portal; }
             });
         }
 
@@ -194,6 +226,7 @@ namespace WelteVan.Tests
                 Assert.Equal(2, Datos.Filas("z_aplifisa_FINCAS"));
                 Assert.Equal(2, Datos.Filas("z_aplifisa_CONTA_CUENTAS"));
                 Assert.True(importar.Controls["btnImportar"].Enabled);
+                Assert.True(importar.Controls["btnContinuar"].Visible);
             });
         }
 
@@ -221,6 +254,7 @@ namespace WelteVan.Tests
                 ((Button)Ui.Todos(boton).First(c => c.Text == "Exportar")).PerformClick();
                 Assert.Equal(new[] { "50 T50", "51 T51" }, Ui.Mensajes.Select(m => m.TrimEnd()));
             });
+            Assert.True(Datos.ConexionesFirebird(ruta) <= 2);
             Assert.False(File.Exists(hoja("T49")));
             using (var libro = new OfficeOpenXml.ExcelPackage(new FileInfo(hoja("T51"))))
             {

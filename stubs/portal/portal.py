@@ -79,11 +79,12 @@ class Portal(BaseHTTPRequestHandler):
         campos = {k: v[0] for k, v in parse_qs(self.rfile.read(largo).decode("utf-8")).items()}
         guardado = leer()
         usuario = campos.get("userId", "")
-        if self.path.startswith("/net/ImportData/GetSoftwareUser"):
+        ruta = urlparse(self.path).path
+        if ruta == "/net/ImportData/GetSoftwareUser":
             actual = guardado.get(usuario, {})
             self.responder(json.dumps({"respuesta": "Ok", "error": "", "software": actual.get("software", ""),
                                        "ruta": actual.get("ruta", "")}), "application/json")
-        elif self.path.startswith("/net/ImportData/PutSoftwareUser"):
+        elif ruta == "/net/ImportData/PutSoftwareUser":
             guardado[usuario] = {"software": campos.get("software", ""), "ruta": campos.get("ruta", "")}
             with open(DATOS, "w", encoding="utf-8") as f:
                 json.dump(guardado, f)
