@@ -539,9 +539,9 @@ namespace WelteVan
                 }
                 else
                 {
-                    // By this point the MySQL table has already been dropped (or, for the
-                    // accounting, emptied of this community's year), so a missing database leaves
-                    // it so.
+                    // By this point the MySQL table has already been dropped, or for the
+                    // accounting emptied of this community's year, and a missing database leaves
+                    // it that way.
                     MessageBox.Show("No existe fichero: " + ruta_mdb);
                     Importar.cancelarBw();
                 }
