@@ -60,6 +60,14 @@ namespace WelteVan.Tests
             return importar;
         }
 
+        /// <summary>Types the folder and presses Enter, which stores and checks it.</summary>
+        private static void EscribirCarpeta(Importar importar, string ruta)
+        {
+            importar.Controls["textBoxRutaSoftware"].Text = ruta;
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(importar.Controls["textBoxRutaSoftware"], new object[] { new KeyPressEventArgs('\r') });
+        }
+
         internal static void Esperar(Importar importar, string estado)
         {
             try { Ui.Esperar(() => !Importar.bw.IsBusy && importar.Controls["lblStatus"].Text == estado, 60000); }
@@ -131,9 +139,7 @@ namespace WelteVan.Tests
                 Assert.Equal(programa, importar.Controls["comboBox1"].Text);
                 Assert.False(importar.Controls["btnImportar"].Enabled);
 
-                importar.Controls["textBoxRutaSoftware"].Text = ruta;
-                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(importar.Controls["textBoxRutaSoftware"], new object[] { new KeyPressEventArgs('\r') });
+                EscribirCarpeta(importar, ruta);
                 ((CheckBox)importar.Controls["checkBoxDatos"]).Checked = true;
                 ((Button)importar.Controls["btnImportar"]).PerformClick();
                 Esperar(importar, "Importación de Datos Completada...");
@@ -170,9 +176,7 @@ namespace WelteVan.Tests
                     var importar = AbrirImportar();
                     Assert.Equal(-1, ((ComboBox)importar.Controls["comboBox1"]).SelectedIndex);
                     ((ComboBox)importar.Controls["comboBox1"]).SelectedIndex = 3;
-                    importar.Controls["textBoxRutaSoftware"].Text = Carpeta("Aplifisa");
-                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(importar.Controls["textBoxRutaSoftware"], new object[] { new KeyPressEventArgs('\r') });
+                    EscribirCarpeta(importar, Carpeta("Aplifisa"));
                     ((CheckBox)importar.Controls["checkBoxDatos"]).Checked = true;
                     ((Button)importar.Controls["btnImportar"]).PerformClick();
                     Esperar(importar, "Importación de Datos Completada...");
