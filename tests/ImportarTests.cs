@@ -98,12 +98,8 @@ namespace WelteVan.Tests
                 {
                     Datos.Borrar("z_" + programa.ToLower() + "_" + tabla);
                     // An earlier copy with other rows is replaced.
-                    using (var c = new MySql.Data.MySqlClient.MySqlConnection(Program.sqlFincas))
-                    {
-                        c.Open();
-                        new MySql.Data.MySqlClient.MySqlCommand("CREATE TABLE z_" + programa.ToLower() + "_" + tabla + " (VIEJA TEXT)", c).ExecuteNonQuery();
-                        new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO z_" + programa.ToLower() + "_" + tabla + " VALUES ('x')", c).ExecuteNonQuery();
-                    }
+                    Ui.Sql("CREATE TABLE " + Program.bdFincas + ".z_" + programa.ToLower() + "_" + tabla + " (VIEJA TEXT)");
+                    Ui.Sql("INSERT INTO " + Program.bdFincas + ".z_" + programa.ToLower() + "_" + tabla + " VALUES ('x')");
                 }
                 Program.admin_estate_id = "31";
                 Program.import = import;
