@@ -121,7 +121,6 @@ namespace WelteVan
                 string queryString2;
                 string[] tabla;
                 int i;
-                int numCol;
                 string variables = "";
                 string variables_conta = "";
                 string valores = "";

@@ -16,11 +16,8 @@ namespace WelteVan
     /// </summary>
     public class CfinH : Form
     {
-        OleDbConnection conn;
-
         private IContainer components = null;
 
-        private static MySql.Data.MySqlClient.MySqlCommand Query = new MySql.Data.MySqlClient.MySqlCommand();
         private static string query = string.Empty;
 
         public CfinH()

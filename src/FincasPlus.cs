@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
-using FirebirdSql.Data.FirebirdClient;
 using MySql.Data.MySqlClient;
 using System.Data.SqlClient;
 

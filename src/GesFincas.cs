@@ -13,7 +13,6 @@ namespace WelteVan
         private static MySqlConnection connection = null;
         private static MySqlCommand Query = new MySqlCommand();
         private static MySqlDataReader consulta = null;
-        private static string query = string.Empty;
 
         public GesFincas()
         {
@@ -591,7 +590,7 @@ namespace WelteVan
             
             string query;
             string[] columna;
-            int nColumnas, longitud;
+            int nColumnas;
 
             string nombreCampos = "";
             string complementoInsert = "";
