@@ -247,8 +247,7 @@ namespace WelteVan
                         foreach (DataColumn column in table.Columns)
                         {
                             tabla[e] = column.ColumnName;
-                            string g = tabla[e];
-                            cmd2.Parameters.AddWithValue("@" + tabla[e], row[g ?? ""]);
+                            cmd2.Parameters.AddWithValue("@" + tabla[e], row[tabla[e]]);
                             e++;
                         }
                         // Every row is tagged with admin_estate_id. The two extra tags are bound

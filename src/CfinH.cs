@@ -372,7 +372,6 @@ namespace WelteVan
                 }
 
                 string file = tabla; //nombre del fichero
-                string sSql = file + ".dbf";
                 string ruta_mdb = ruta + "\\\\VFIN1.MDB";
 
                 if (File.Exists(ruta_mdb))
@@ -514,8 +513,7 @@ namespace WelteVan
                             {
                                 columnas[iitemCol] = coluna.ColumnName;
 
-                                string columna = columnas[iitemCol];
-                                cmd2.Parameters.AddWithValue("@" + columnas[iitemCol], row[columna ?? ""]);
+                                cmd2.Parameters.AddWithValue("@" + columnas[iitemCol], row[columnas[iitemCol]]);
 
                                 iitemCol++;
                             }

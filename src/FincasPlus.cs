@@ -273,11 +273,10 @@ namespace WelteVan
                             foreach (DataColumn dc in dt.Columns)
                             {
                                 columnName[q] = dc.ColumnName;
-                                string tabladatos = columnName[q];
                                 // Parameter names are the column names with "@" added, so they
                                 // line up with the placeholders built above, in the same column
                                 // order.
-                                cmd.Parameters.AddWithValue("@" + columnName[q], totalrow[tabladatos ?? ""] ?? "");
+                                cmd.Parameters.AddWithValue("@" + columnName[q], totalrow[columnName[q]] ?? "");
                                 q++;
                             }
                             // Every row is tagged with the current administrator's id. That way

@@ -745,13 +745,11 @@ namespace WelteVan
 
                         //añadir parametros
                         int i = 0;
-                        string camposQuery;
                         foreach (DataColumn dc in test1.Columns)
                         {
                             columna[i] = dc.ColumnName;
-                            camposQuery = columna[i];
 
-                            myCmd.Parameters.AddWithValue("@" + columna[i], fila[camposQuery != null ? camposQuery : ""] ?? "");
+                            myCmd.Parameters.AddWithValue("@" + columna[i], fila[columna[i]] ?? "");
 
                             i++;
                         }

@@ -82,10 +82,7 @@ namespace WelteVan
                 foreach (DataColumn column in dt.Columns)
                 {
                     items[j] = column.ColumnName;
-                    string columnName = column.ColumnName;
                 }
-
-                string mydocpath = directorio + "\\\\" + database;
 
 
                 // Recorremos los registros de las tablas de firebird y los pasamos a excel ==================================
@@ -102,10 +99,7 @@ namespace WelteVan
                     {
                         MessageBox.Show(j.ToString() + " " + row["RDB$RELATION_NAME"].ToString());
 
-                        ImportDataTableFirebirdAdoExel(mydocpath, namenew);
-
-                        string carpeta = "\\" + namenew + ".xlsx";
-                        string nombre = Program.admin_estate_id + "_" + namenew + ".xlsx";
+                        ImportDataTableFirebirdAdoExel(dataBase, namenew);
                     }
                 }//fin recorrido row
 
@@ -444,8 +438,7 @@ namespace WelteVan
                         foreach (DataColumn column in dt.Columns)
                         {
                             items[j] = column.ColumnName;
-                            string newSubstr = items[j];
-                            cmd2.Parameters.AddWithValue("@" + items[j], row[newSubstr ?? ""]);
+                            cmd2.Parameters.AddWithValue("@" + items[j], row[items[j]]);
                             j++;
                         }
                         // Every row records the Program.admin_estate_id that loaded it.

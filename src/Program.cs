@@ -125,7 +125,7 @@ namespace WelteVan
         {
             try
             {
-                System.Net.IPHostEntry a = System.Net.Dns.GetHostEntry("panel.example");
+                System.Net.Dns.GetHostEntry("panel.example");
                 internet = true;
                 return true;
             }
