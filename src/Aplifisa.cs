@@ -9,12 +9,12 @@ using MySql.Data.MySqlClient;
 
 namespace WelteVan
 {
+    /// <summary>
+    /// Static helpers that copy Firebird tables into MySQL tables named z_aplifisa_ plus the
+    /// table name, reporting progress through Importar.bw.
+    /// </summary>
     public partial class Aplifisa : Form
     {
-        /// <summary>
-        /// Static helpers that copy Firebird tables into MySQL tables named z_aplifisa_ plus the
-        /// table name, reporting progress through Importar.bw.
-        /// </summary>
         public Aplifisa()
         {
             InitializeComponent();
@@ -34,22 +34,22 @@ namespace WelteVan
             Importar.bw.ReportProgress(1);
             if (Program.import == "comunidades")
             {
-                string table1 = "FINCAS";
-                importar_tabla(database, table1, "no", "0", null, null);
+                string fincas = "FINCAS";
+                importar_tabla(database, fincas, "no", "0", null, null);
                 Importar.bw.ReportProgress(33);
 
-                string table2 = "PROPIEDADES";
-                importar_tabla(database, table2, "no", "0", null, null);
+                string propiedades = "PROPIEDADES";
+                importar_tabla(database, propiedades, "no", "0", null, null);
                 Importar.bw.ReportProgress(66);
 
-                string table3 = "CUENTAS";
-                importar_tabla(database, table3, "no", "0", null, null);
+                string cuentas = "CUENTAS";
+                importar_tabla(database, cuentas, "no", "0", null, null);
                 Importar.bw.ReportProgress(100);
             }
             if (Program.import == "proveedores")
             {
-                string table4 = "CUENTAS";
-                importar_tabla(database, table4, "no", "0", null, null);
+                string cuentas = "CUENTAS";
+                importar_tabla(database, cuentas, "no", "0", null, null);
                 Importar.bw.ReportProgress(100);
             }
         }
@@ -63,16 +63,16 @@ namespace WelteVan
             string database = bd_origen + @"\\" + bd_origen_fbd;
             Importar.bw.ReportProgress(1);
 
-            string table5 = "COBRO_BASE";
-            importar_tabla(database, table5, "no", "0", null, null);
+            string recibosBase = "COBRO_BASE";
+            importar_tabla(database, recibosBase, "no", "0", null, null);
             Importar.bw.ReportProgress(33);
 
-            string table6 = "COBRO_BASE_MVTO";
-            importar_tabla(database, table6, "no", "0", null, null);
+            string recibos = "COBRO_BASE_MVTO";
+            importar_tabla(database, recibos, "no", "0", null, null);
             Importar.bw.ReportProgress(66);
 
-            string table7 = "PAGOS";
-            importar_tabla(database, table7, "no", "0", null, null);
+            string pagos = "PAGOS";
+            importar_tabla(database, pagos, "no", "0", null, null);
             Importar.bw.ReportProgress(100);
         }
         /// <summary>
@@ -85,12 +85,12 @@ namespace WelteVan
             string database = bd_origen + @"\\" + bd_origen_fbd;
             Importar.bw.ReportProgress(1);
 
-            string table8 = "CONTA_DIARIO";
-            importar_tabla(database, table8, "no", "0", null, null);
+            string diario = "CONTA_DIARIO";
+            importar_tabla(database, diario, "no", "0", null, null);
             Importar.bw.ReportProgress(50);
 
-            string table9 = "CONTA_CUENTAS";
-            importar_tabla(database, table9, "no", "0", null, null);
+            string cuentas = "CONTA_CUENTAS";
+            importar_tabla(database, cuentas, "no", "0", null, null);
             Importar.bw.ReportProgress(100);
         }
         /// <summary>
@@ -119,7 +119,7 @@ namespace WelteVan
                 }
                 string queryString;
                 string queryString2;
-                string[] tabla;
+                string[] columnas;
                 int i;
                 string variables = "";
                 string variables_conta = "";
@@ -140,12 +140,13 @@ namespace WelteVan
                 {
                     DataTable table = data.Tables[0];
                     i = 0;
-                    // i ends equal to the column count; it sizes tabla and marks the last column.
+                    // i ends equal to the column count; it sizes columnas and marks the last
+                    // column.
                     foreach (DataColumn column in table.Columns)
                     {
                         i++;
                     }
-                    tabla = new string[i];
+                    columnas = new string[i];
                     // PROVDRES and CLIENTES get VARCHAR(250) columns; every other table gets
                     // TEXT.
                     if (strTable == "PROVDRES" || strTable == "CLIENTES")
@@ -153,7 +154,7 @@ namespace WelteVan
                         int e = 0;
                         foreach (DataColumn column in table.Columns)
                         {
-                            tabla[e] = column.ColumnName;
+                            columnas[e] = column.ColumnName;
                             // The last column closes the three lists with the tag columns and no
                             // trailing comma. For columns A and B with conta "no", variables is "A
                             // VARCHAR(50), B VARCHAR(50), admin_estate_id VARCHAR(50) ",
@@ -163,22 +164,22 @@ namespace WelteVan
                             {
                                 if (conta == "no")
                                 {
-                                    variables = variables + tabla[e] + " VARCHAR(250), admin_estate_id VARCHAR(50) ";
-                                    variables_conta = variables_conta + tabla[e] + ", admin_estate_id ";
-                                    valores = valores + "@" + tabla[e] + ", @admin_estate_id ";
+                                    variables = variables + columnas[e] + " VARCHAR(250), admin_estate_id VARCHAR(50) ";
+                                    variables_conta = variables_conta + columnas[e] + ", admin_estate_id ";
+                                    valores = valores + "@" + columnas[e] + ", @admin_estate_id ";
                                 }
                                 else
                                 {
-                                    variables = variables + tabla[e] + " VARCHAR(250), admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
-                                    variables_conta = variables_conta + tabla[e] + ", admin_estate_id, com_gesfincas_id, ejer_gesfincas ";
-                                    valores = valores + "@" + tabla[e] + ", @admin_estate_id, @com_gesfincas_id, @ejer_gesfincas ";
+                                    variables = variables + columnas[e] + " VARCHAR(250), admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
+                                    variables_conta = variables_conta + columnas[e] + ", admin_estate_id, com_gesfincas_id, ejer_gesfincas ";
+                                    valores = valores + "@" + columnas[e] + ", @admin_estate_id, @com_gesfincas_id, @ejer_gesfincas ";
                                 }
                             }
                             else
                             {
-                                variables = variables + tabla[e] + " VARCHAR(250), ";
-                                variables_conta = variables_conta + tabla[e] + ", ";
-                                valores = valores + "@" + tabla[e] + ", ";
+                                variables = variables + columnas[e] + " VARCHAR(250), ";
+                                variables_conta = variables_conta + columnas[e] + ", ";
+                                valores = valores + "@" + columnas[e] + ", ";
                             }
                             e++;
                         }
@@ -188,27 +189,27 @@ namespace WelteVan
                         int e = 0;
                         foreach (DataColumn column in table.Columns)
                         {
-                            tabla[e] = column.ColumnName;
+                            columnas[e] = column.ColumnName;
                             if (i == e + 1)
                             {
                                 if (conta == "no")
                                 {
-                                    variables = variables + tabla[e] + " TEXT, admin_estate_id VARCHAR(50) ";
-                                    variables_conta = variables_conta + tabla[e] + ", admin_estate_id ";
-                                    valores = valores + "@" + tabla[e] + ", @admin_estate_id ";
+                                    variables = variables + columnas[e] + " TEXT, admin_estate_id VARCHAR(50) ";
+                                    variables_conta = variables_conta + columnas[e] + ", admin_estate_id ";
+                                    valores = valores + "@" + columnas[e] + ", @admin_estate_id ";
                                 }
                                 else
                                 {
-                                    variables = variables + tabla[e] + " TEXT, admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
-                                    variables_conta = variables_conta + tabla[e] + ", admin_estate_id, com_gesfincas_id, ejer_gesfincas ";
-                                    valores = valores + "@" + tabla[e] + ", @admin_estate_id, @com_gesfincas_id, @ejer_gesfincas ";
+                                    variables = variables + columnas[e] + " TEXT, admin_estate_id VARCHAR(50), com_gesfincas_id VARCHAR(50), ejer_gesfincas VARCHAR(10) ";
+                                    variables_conta = variables_conta + columnas[e] + ", admin_estate_id, com_gesfincas_id, ejer_gesfincas ";
+                                    valores = valores + "@" + columnas[e] + ", @admin_estate_id, @com_gesfincas_id, @ejer_gesfincas ";
                                 }
                             }
                             else
                             {
-                                variables = variables + tabla[e] + " TEXT, ";
-                                variables_conta = variables_conta + tabla[e] + ", ";
-                                valores = valores + "@" + tabla[e] + ", ";
+                                variables = variables + columnas[e] + " TEXT, ";
+                                variables_conta = variables_conta + columnas[e] + ", ";
+                                valores = valores + "@" + columnas[e] + ", ";
                             }
                             e++;
                         }
@@ -246,8 +247,8 @@ namespace WelteVan
                         int e = 0;
                         foreach (DataColumn column in table.Columns)
                         {
-                            tabla[e] = column.ColumnName;
-                            cmd2.Parameters.AddWithValue("@" + tabla[e], row[tabla[e]]);
+                            columnas[e] = column.ColumnName;
+                            cmd2.Parameters.AddWithValue("@" + columnas[e], row[columnas[e]]);
                             e++;
                         }
                         // Every row is tagged with admin_estate_id. The two extra tags are bound

@@ -26,9 +26,9 @@ namespace WelteVan
         /// </summary>
         public static void ImportarDatos()
         {
-            String ruta_s_i = Program.ruta_software;
-            String PRESUP_ImportacionConConcep = "DATOS.IDS";
-            String con_est = ruta_s_i + "\\\\" + PRESUP_ImportacionConConcep;
+            String directorio = Program.ruta_software;
+            String nombreBd = "DATOS.IDS";
+            String rutaBd = directorio + "\\\\" + nombreBd;
             Importar.bw.ReportProgress(1);
 
             // The six tables are copied in turn, and progress rises 15 points after each one to
@@ -36,33 +36,33 @@ namespace WelteVan
             if (Program.import == "comunidades")
             {
                 String comunidades = "FINCAS";
-                importar_tabla(con_est, comunidades, "no", "0", null, null);
+                importar_tabla(rutaBd, comunidades, "no", "0", null, null);
                 Importar.bw.ReportProgress(15);
 
                 String sub = "SUBCOMUN";
-                importar_tabla(con_est, sub, "no", "0", null, null);
+                importar_tabla(rutaBd, sub, "no", "0", null, null);
                 Importar.bw.ReportProgress(30);
 
                 String pisos = "PISOS";
-                importar_tabla(con_est, pisos, "no", "0", null, null);
+                importar_tabla(rutaBd, pisos, "no", "0", null, null);
                 Importar.bw.ReportProgress(45);
 
                 String participaciones = "PARTICIP";
-                importar_tabla(con_est, participaciones, "no", "0", null, null);
+                importar_tabla(rutaBd, participaciones, "no", "0", null, null);
                 Importar.bw.ReportProgress(60);
 
                 String grupos = "GRUPOS";
-                importar_tabla(con_est, grupos, "no", "0", null, null);
+                importar_tabla(rutaBd, grupos, "no", "0", null, null);
                 Importar.bw.ReportProgress(75);
 
                 String propietarios = "CLIENTES";
-                importar_tabla(con_est, propietarios, "no", "0", null, null);
+                importar_tabla(rutaBd, propietarios, "no", "0", null, null);
                 Importar.bw.ReportProgress(100);
             }
             if (Program.import == "proveedores")
             {
                 String proveed = "PROVDRES";
-                importar_tabla(con_est, proveed, "no", "0", null, null);
+                importar_tabla(rutaBd, proveed, "no", "0", null, null);
                 Importar.bw.ReportProgress(100);
             }
         }
@@ -72,21 +72,21 @@ namespace WelteVan
         /// </summary>
         public static void ImportarGestion()
         {
-            String ruta_s_i = Program.ruta_software;
-            String PRESUP_ImportacionConConcep = "DATOS.IDS";
-            String con_est = ruta_s_i + "\\\\" + PRESUP_ImportacionConConcep;
+            String directorio = Program.ruta_software;
+            String nombreBd = "DATOS.IDS";
+            String rutaBd = directorio + "\\\\" + nombreBd;
             Importar.bw.ReportProgress(1);
 
             String recibosBase = "COBRO_BASE";
-            importar_tabla(con_est, recibosBase, "no", "0", null, null);
+            importar_tabla(rutaBd, recibosBase, "no", "0", null, null);
             Importar.bw.ReportProgress(33);
 
             String recibos = "COBRO_BASE_MVTO";
-            importar_tabla(con_est, recibos, "no", "0", null, null);
+            importar_tabla(rutaBd, recibos, "no", "0", null, null);
             Importar.bw.ReportProgress(66);
 
             String pagos = "PAGOS";
-            importar_tabla(con_est, pagos, "no", "0", null, null);
+            importar_tabla(rutaBd, pagos, "no", "0", null, null);
             Importar.bw.ReportProgress(100);
         }
         /// <summary>
@@ -94,17 +94,17 @@ namespace WelteVan
         /// </summary>
         public static void ImportarContabilidad()
         {
-            String ruta_s_i = Program.ruta_software;
-            String PRESUP_ImportacionConConcep = "DATOS.IDS";
-            String con_est = ruta_s_i + "\\\\" + PRESUP_ImportacionConConcep;
+            String directorio = Program.ruta_software;
+            String nombreBd = "DATOS.IDS";
+            String rutaBd = directorio + "\\\\" + nombreBd;
             Importar.bw.ReportProgress(1);
 
-            String pagos = "CONTA_DIARIO";
-            importar_tabla(con_est, pagos, "no", "0", null, null);
+            String diario = "CONTA_DIARIO";
+            importar_tabla(rutaBd, diario, "no", "0", null, null);
             Importar.bw.ReportProgress(50);
 
-            String pagos_linea = "CONTA_CUENTAS";
-            importar_tabla(con_est, pagos_linea, "no", "0", null, null);
+            String cuentas = "CONTA_CUENTAS";
+            importar_tabla(rutaBd, cuentas, "no", "0", null, null);
             Importar.bw.ReportProgress(100);
         }
         /// <summary>
@@ -166,12 +166,12 @@ namespace WelteVan
                 if (ds.Tables[0].Columns.Count > 0)
                 {
                     DataTable dt = ds.Tables[0];
-                    int o = 0;
+                    int numColumnas = 0;
                     foreach (DataColumn dc in dt.Columns)
                     {
-                        o++;
+                        numColumnas++;
                     }
-                    string[] columnName = new string[o];
+                    string[] columnName = new string[numColumnas];
                     String strNombreColumnas = "";
                     String strDatosColumnas = "";
                     String strParametrosColumnas = "";
@@ -187,7 +187,7 @@ namespace WelteVan
                             // The extra tagging columns follow the last source column, so no list
                             // ends in a comma. With columns A and B and conta "no", this gives "A
                             // VARCHAR(50), B VARCHAR(50), admin_estate_id VARCHAR(50) ".
-                            if (o == (q + 1))
+                            if (numColumnas == (q + 1))
                             {
                                 if (conta == "no")
                                 {
@@ -217,7 +217,7 @@ namespace WelteVan
                         foreach (DataColumn dc in dt.Columns)
                         {
                             columnName[q] = dc.ColumnName;
-                            if (o == (q + 1))
+                            if (numColumnas == (q + 1))
                             {
                                 if (conta == "no")
                                 {
@@ -256,19 +256,19 @@ namespace WelteVan
                         MySqlCommand command = connection.CreateCommand();
                         command.CommandText = CrearTabla;
                         command.ExecuteNonQuery();
-                        foreach (DataRow totalrow in dt.Rows)
+                        foreach (DataRow fila in dt.Rows)
                         {
                             var cmd = connection.CreateCommand();
-                            string groupSql;
+                            string insertSql;
                             if (conta == "si")
                             {
-                                groupSql = "INSERT INTO z_fincasplus_" + tablaMysql + " (" + strDatosColumnas + ") VALUES (" + strParametrosColumnas + ")";
+                                insertSql = "INSERT INTO z_fincasplus_" + tablaMysql + " (" + strDatosColumnas + ") VALUES (" + strParametrosColumnas + ")";
                             }
                             else
                             {
-                                groupSql = "INSERT INTO z_fincasplus_" + strTable + " (" + strDatosColumnas + ") VALUES (" + strParametrosColumnas + ")";
+                                insertSql = "INSERT INTO z_fincasplus_" + strTable + " (" + strDatosColumnas + ") VALUES (" + strParametrosColumnas + ")";
                             }
-                            cmd.CommandText = groupSql;
+                            cmd.CommandText = insertSql;
                             int q = 0;
                             foreach (DataColumn dc in dt.Columns)
                             {
@@ -276,7 +276,7 @@ namespace WelteVan
                                 // Parameter names are the column names with "@" added, so they
                                 // line up with the placeholders built above, in the same column
                                 // order.
-                                cmd.Parameters.AddWithValue("@" + columnName[q], totalrow[columnName[q]] ?? "");
+                                cmd.Parameters.AddWithValue("@" + columnName[q], fila[columnName[q]] ?? "");
                                 q++;
                             }
                             // Every row is tagged with the current administrator's id. That way
@@ -324,10 +324,10 @@ namespace WelteVan
         {
             // Both the schema and the prefixed table name have to match. The result is true only
             // when exactly one row counts.
-            string groupSql = "SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = @schema AND table_name = @tabla";
+            string sql = "SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = @schema AND table_name = @tabla";
             using (MySqlConnection connection = new MySqlConnection(Program.sqlFincas))
             {
-                var cmd = new MySqlCommand(groupSql, connection);
+                var cmd = new MySqlCommand(sql, connection);
                 cmd.Parameters.AddWithValue("@schema", Program.bdFincas);
                 cmd.Parameters.AddWithValue("@tabla", "z_fincasplus_" + Table);
                 connection.Open();
