@@ -101,19 +101,19 @@ namespace WelteVan
         {
 
             string file = "comuni"; //nombre del fichero
-            string sSql = file + ".dbf";
+            string nombreFichero = file + ".dbf";
 
             // In a regular string, "\\\\" puts two backslash characters between the folder and the
             // file name.
-            string ruta = Program.ruta_software + "\\\\" + sSql;
+            string ruta = Program.ruta_software + "\\\\" + nombreFichero;
             string valortabla = "";
             string ruta_importados;
             int unicont;
             string comunidad, contabilidad, tabla, nombreTabla, ejercicio, tablaMysql;
 
-            System.IO.FileInfo File = new System.IO.FileInfo(ruta);
+            System.IO.FileInfo fichero = new System.IO.FileInfo(ruta);
 
-            if (File.Exists)
+            if (fichero.Exists)
             {
 
                 using OleDbConnection cn = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + ruta);
@@ -195,9 +195,9 @@ namespace WelteVan
                         nombreTabla = "ej" + ejercicio + "sald";
                         tabla = ruta_importados + "\\\\" + nombreTabla + ".dbf";
 
-                        System.IO.FileInfo File_ = new System.IO.FileInfo(tabla);
+                        System.IO.FileInfo ficheroSald = new System.IO.FileInfo(tabla);
 
-                        if (File_.Exists)
+                        if (ficheroSald.Exists)
                         {
                             if (Importar.bw.CancellationPending)
                             {
@@ -222,9 +222,9 @@ namespace WelteVan
                         nombreTabla = "ej" + ejercicio + "apun";
                         tabla = ruta_importados + "\\\\" + nombreTabla + ".dbf";
 
-                        System.IO.FileInfo File1_ = new System.IO.FileInfo(tabla);
+                        System.IO.FileInfo ficheroApun = new System.IO.FileInfo(tabla);
 
-                        if (File1_.Exists)
+                        if (ficheroApun.Exists)
                         {
                             if (Importar.bw.CancellationPending)
                             {
@@ -247,9 +247,9 @@ namespace WelteVan
                         nombreTabla = "ej" + ejercicio + "ctas";
                         tabla = ruta_importados + "\\\\" + nombreTabla + ".dbf";
 
-                        System.IO.FileInfo File2_ = new System.IO.FileInfo(tabla);
+                        System.IO.FileInfo ficheroCtas = new System.IO.FileInfo(tabla);
 
-                        if (File2_.Exists)
+                        if (ficheroCtas.Exists)
                         {
                             if (Importar.bw.CancellationPending)
                             {
@@ -283,9 +283,9 @@ namespace WelteVan
         {
             //Relación de contabilidades-ejercicios en CFINH: relcont2.dbf
             string file = "relcont2"; //nombre del fichero
-            string sSql = file + ".dbf";
+            string nombreFichero = file + ".dbf";
 
-            string ruta = Program.ruta_software + "\\\\" + sSql;
+            string ruta = Program.ruta_software + "\\\\" + nombreFichero;
             string valortabla = "";
             string numfisi = "";
             int numfisi_num;
@@ -295,9 +295,9 @@ namespace WelteVan
             DateTime fechaOpAnt = Convert.ToDateTime("01/01/1901");
             DateTime dtTemp;
 
-            System.IO.FileInfo File = new System.IO.FileInfo(ruta);
+            System.IO.FileInfo fichero = new System.IO.FileInfo(ruta);
 
-            if (File.Exists)
+            if (fichero.Exists)
             {
                 using OleDbConnection cn = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + ruta);
                 cn.Open();
@@ -399,7 +399,7 @@ namespace WelteVan
                         string sqlvaldatos = "";
 
                         int fieldsCount = 0;
-                        foreach (DataColumn row in tablita.Columns)
+                        foreach (DataColumn columna in tablita.Columns)
                         {
                             fieldsCount++;
                         }
@@ -409,9 +409,9 @@ namespace WelteVan
                         if (tabla == "persocon" || tabla == "personas")
                         {
                             int iitemCol = 0;
-                            foreach (DataColumn row in tablita.Columns)
+                            foreach (DataColumn columna in tablita.Columns)
                             {
-                                columnas[iitemCol] = row.ColumnName;
+                                columnas[iitemCol] = columna.ColumnName;
 
                                 // The extra columns are appended only after the last source
                                 // column. This keeps the column list and the placeholder list in
@@ -443,9 +443,9 @@ namespace WelteVan
                         else
                         {
                             int iitemCol = 0;
-                            foreach (DataColumn row in tablita.Columns)
+                            foreach (DataColumn columna in tablita.Columns)
                             {
-                                columnas[iitemCol] = row.ColumnName;
+                                columnas[iitemCol] = columna.ColumnName;
 
                                 if (fieldsCount != iitemCol + 1)
                                 {
@@ -509,9 +509,9 @@ namespace WelteVan
                             }
                             cmd2.CommandText = query;
                             int iitemCol = 0;
-                            foreach (DataColumn coluna in tablita.Columns)
+                            foreach (DataColumn columna in tablita.Columns)
                             {
-                                columnas[iitemCol] = coluna.ColumnName;
+                                columnas[iitemCol] = columna.ColumnName;
 
                                 cmd2.Parameters.AddWithValue("@" + columnas[iitemCol], row[columnas[iitemCol]]);
 

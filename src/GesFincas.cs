@@ -333,9 +333,9 @@ namespace WelteVan
                 using OleDbConnection vfpConnection = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + pathFile);
                 vfpConnection.Open();
 
-                string Query = "SELECT * FROM " + tabla;
+                string sql = "SELECT * FROM " + tabla;
 
-                OleDbCommand Command = new OleDbCommand(Query, vfpConnection);
+                OleDbCommand Command = new OleDbCommand(sql, vfpConnection);
                 OleDbDataAdapter DataAdapter = new OleDbDataAdapter(Command);
                 System.Data.DataSet dataSet = new System.Data.DataSet();
                 dataSet.Locale = Thread.CurrentThread.CurrentCulture;
@@ -343,10 +343,10 @@ namespace WelteVan
 
                 if (dataSet.Tables[0].Columns.Count > 0) //Comprobar si la tabla tiene datos
                 {
-                    DataTable test1 = dataSet.Tables[0];
+                    DataTable tablaDatos = dataSet.Tables[0];
 
                     int contaRegistros = 0;
-                    foreach (DataRow fila in test1.Rows)
+                    foreach (DataRow fila in tablaDatos.Rows)
                     {
                         contaRegistros++;
                     }
@@ -357,7 +357,7 @@ namespace WelteVan
                     borrar_datos_tabla("ejexxapun", "si", null, null);
 
                     int i = 0;
-                    foreach (DataRow fila in test1.Rows)
+                    foreach (DataRow fila in tablaDatos.Rows)
                     {
                         if (i == 0)
                         {
@@ -523,9 +523,9 @@ namespace WelteVan
                 using OleDbConnection vfpConnection = new OleDbConnection("Provider=VFPOLEDB.1; Data Source=" + pathFile);
                 vfpConnection.Open();
 
-                string Query = "SELECT * FROM " + tabla + " WHERE NCONTABILI="+contabilidad;
+                string sql = "SELECT * FROM " + tabla + " WHERE NCONTABILI="+contabilidad;
 
-                OleDbCommand Command = new OleDbCommand(Query, vfpConnection);
+                OleDbCommand Command = new OleDbCommand(sql, vfpConnection);
                 OleDbDataAdapter DataAdapter = new OleDbDataAdapter(Command);
                 System.Data.DataSet dataSet = new System.Data.DataSet();
                 dataSet.Locale = Thread.CurrentThread.CurrentCulture;
@@ -533,9 +533,9 @@ namespace WelteVan
 
                 if (dataSet.Tables[0].Columns.Count > 0) //Comprobar si la tabla tiene datos
                 {
-                    DataTable test1 = dataSet.Tables[0];
+                    DataTable tablaDatos = dataSet.Tables[0];
 
-                    foreach (DataRow fila in test1.Rows)
+                    foreach (DataRow fila in tablaDatos.Rows)
                     {
                         fechaString = fila["FINEJER"].ToString();
                         if (fechaString == "") continue;//ejercicio sin fecha de fin
@@ -621,12 +621,12 @@ namespace WelteVan
 
                 if (dataSet.Tables[0].Columns.Count > 0) //Comprobar si la tabla tiene datos
                 {
-                    DataTable test1 = dataSet.Tables[0];
+                    DataTable tablaDatos = dataSet.Tables[0];
 
 
                     //obtenemos nombre campos
                     nColumnas = 0;
-                    foreach (DataColumn dc in test1.Columns)
+                    foreach (DataColumn dc in tablaDatos.Columns)
                     {
                         nColumnas++;
                     }
@@ -636,7 +636,7 @@ namespace WelteVan
                     {
                         int i = 0;
 
-                        foreach (DataColumn dc in test1.Columns)
+                        foreach (DataColumn dc in tablaDatos.Columns)
                         {
                             columna[i] = dc.ColumnName;
                             if (nColumnas != i + 1)//coma al final de cada campo menos el ultimo
@@ -677,7 +677,7 @@ namespace WelteVan
 
                         int i = 0;
 
-                        foreach (DataColumn dc in test1.Columns)
+                        foreach (DataColumn dc in tablaDatos.Columns)
                         {
                             columna[i] = dc.ColumnName;
                             if (nColumnas != i + 1)//coma al final de cada campo menos el ultimo
@@ -727,7 +727,7 @@ namespace WelteVan
 
                     //Registros
 
-                    foreach (DataRow fila in test1.Rows)
+                    foreach (DataRow fila in tablaDatos.Rows)
                     {
 
                         //configuracion query
@@ -745,7 +745,7 @@ namespace WelteVan
 
                         //añadir parametros
                         int i = 0;
-                        foreach (DataColumn dc in test1.Columns)
+                        foreach (DataColumn dc in tablaDatos.Columns)
                         {
                             columna[i] = dc.ColumnName;
 
@@ -812,15 +812,15 @@ namespace WelteVan
 
             using (MySqlConnection myConnection = new MySqlConnection(Program.sqlFincas))
             {
-                MySqlCommand cC = new MySqlCommand(checkQuery, myConnection);
-                cC.Parameters.AddWithValue("@schema", Program.bdFincas);
-                cC.Parameters.AddWithValue("@table", "z_gesfincas_" + Table);
+                MySqlCommand comando = new MySqlCommand(checkQuery, myConnection);
+                comando.Parameters.AddWithValue("@schema", Program.bdFincas);
+                comando.Parameters.AddWithValue("@table", "z_gesfincas_" + Table);
                 myConnection.Open();
-                MySqlDataReader adapter = cC.ExecuteReader();
+                MySqlDataReader reader = comando.ExecuteReader();
 
-                while (adapter.Read())
+                while (reader.Read())
                 {
-                    int i = adapter.GetInt32(0);
+                    int i = reader.GetInt32(0);
                     if (i == 0) //false - No existe la tabla
                     {
                         return false;
