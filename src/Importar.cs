@@ -98,8 +98,8 @@ namespace WelteVan
             if (software == "GesFincas")
             {
                 string nombreFichero = "comuni.dbf";
-                string ruty = ruta + "\\\\" + nombreFichero;
-                if (File.Exists(ruty))
+                string rutaFichero = ruta + "\\\\" + nombreFichero;
+                if (File.Exists(rutaFichero))
                 {
                     pictureBox1.Visible = true;
                     pictureBox2.Visible = false;
@@ -117,8 +117,8 @@ namespace WelteVan
             if (software == "NetFincas")
             {
                 string nombreFichero = "Dat.IB";
-                string ruty = ruta + "\\\\" + nombreFichero;
-                if (File.Exists(ruty))
+                string rutaFichero = ruta + "\\\\" + nombreFichero;
+                if (File.Exists(rutaFichero))
                 {
                     pictureBox1.Visible = true;
                     pictureBox2.Visible = false;
@@ -136,8 +136,8 @@ namespace WelteVan
             if (software == "FincasPlus")
             {
                 string nombreFichero = "DATOS.IDS";
-                string ruty = ruta + "\\\\" + nombreFichero;
-                if (File.Exists(ruty))
+                string rutaFichero = ruta + "\\\\" + nombreFichero;
+                if (File.Exists(rutaFichero))
                 {
                     pictureBox1.Visible = true;
                     pictureBox2.Visible = false;
@@ -155,9 +155,9 @@ namespace WelteVan
             if (software == "Aplifisa")
             {
                 string nombreFichero = "fincasbd";
-                string ruty = ruta + "\\\\" + nombreFichero;
+                string rutaFichero = ruta + "\\\\" + nombreFichero;
 
-                if (File.Exists(ruty))
+                if (File.Exists(rutaFichero))
                 {
                     pictureBox1.Visible = true;
                     pictureBox2.Visible = false;
@@ -177,8 +177,8 @@ namespace WelteVan
             if (software == "CfinH")
             {
                 string nombreFichero = "VFIN1.MDB";
-                string ruty = ruta + "\\\\" + nombreFichero;
-                if (File.Exists(ruty))
+                string rutaFichero = ruta + "\\\\" + nombreFichero;
+                if (File.Exists(rutaFichero))
                 {
                     pictureBox1.Visible = true;
                     pictureBox2.Visible = false;
@@ -316,9 +316,8 @@ namespace WelteVan
 
         private void textBoxRutaSoftware_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Character 13 is the Enter key. The typed folder is only stored and checked when it
-            // is pressed.
-            if (e.KeyChar == (Char)13)
+            // The typed folder is only stored and checked when Enter is pressed.
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 Program.ruta_software = textBoxRutaSoftware.Text;
                 comprobar_ruta(Program.software, Program.ruta_software);
