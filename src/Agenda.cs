@@ -45,17 +45,17 @@ namespace WelteVan
                 var existe = Application.OpenForms.OfType<Form>().Where(pre => pre.Name == "Weltevan").SingleOrDefault();
                 if (existe != null)
                 {
-                    SuAdministrador edit = Application.OpenForms["Weltevan"] as SuAdministrador;
-                    if (edit != null)
+                    SuAdministrador principal = Application.OpenForms["Weltevan"] as SuAdministrador;
+                    if (principal != null)
                     {
-                        edit.Focus();
-                        edit.WindowState = FormWindowState.Maximized;
+                        principal.Focus();
+                        principal.WindowState = FormWindowState.Maximized;
                     }
                 }
                 else
                 {
-                    var ABO = new SuAdministrador();
-                    ABO.Show();
+                    var principal = new SuAdministrador();
+                    principal.Show();
                 }
             }
         }

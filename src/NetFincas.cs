@@ -91,7 +91,7 @@ namespace WelteVan
                 foreach (DataRow row in dt.Rows)
                 {
                     j++;
-                    string namenew = row["RDB$RELATION_NAME"].ToString().Trim();
+                    string nombreTabla = row["RDB$RELATION_NAME"].ToString().Trim();
 
                     // j counts from 1, so only the 50th through 199th table in name order is
                     // exported, and the message box blocks before each one until it is dismissed.
@@ -99,7 +99,7 @@ namespace WelteVan
                     {
                         MessageBox.Show(j.ToString() + " " + row["RDB$RELATION_NAME"].ToString());
 
-                        ImportDataTableFirebirdAdoExel(dataBase, namenew);
+                        ImportDataTableFirebirdAdoExel(dataBase, nombreTabla);
                     }
                 }//fin recorrido row
 
@@ -467,10 +467,10 @@ namespace WelteVan
         {
 
             // Comprobamos si existe la tabla en la web
-            bool Table = existe_tabla(tabla);
+            bool existe = existe_tabla(tabla);
 
             // Si exite la eliminamos
-            if (Table == true)
+            if (existe)
             {
                 // Both branches build the same statement, so conta does not change what is
                 // dropped.
